@@ -1,0 +1,55 @@
+using System.IO;
+using UnityEngine;
+
+[System.Serializable]
+public class SAVEChallenge
+{
+    /// <summary>
+    /// Holds the shared array: this is the same array as ChallengeData's, not a copy.
+    /// </summary>
+    public int[] medalhasTipo;
+
+    public void saveGame(ChallengeData challengeDados)
+    {
+        medalhasTipo = challengeDados.medalhasTipo;
+        // Write errors are only logged, so the medals stay in memory but are not on disk.
+        try
+        {
+            string savePlayerString = JsonUtility.ToJson(this);
+            StreamWriter savePlayer = File.CreateText(Application.persistentDataPath + "/saveChallenge.json");
+            savePlayer.WriteLine(savePlayerString);
+            savePlayer.Close();
+        }
+        catch (System.Exception e)
+        {
+            Debug.LogError(e);
+        }
+    }
+    /// <summary>
+    /// Returns true only when the file was read; the caller then resizes the loaded array.
+    /// </summary>
+    public bool loadGame(ChallengeData challengeDados)
+    {
+        if (File.Exists(Application.persistentDataPath + "/saveChallenge.json"))
+        {
+            try
+            {
+                string loadPlayerString = File.ReadAllText(Application.persistentDataPath + "/saveChallenge.json");
+
+                SAVEChallenge savePlayer = new SAVEChallenge();
+                savePlayer = JsonUtility.FromJson<SAVEChallenge>(loadPlayerString);
+
+                // A missing field in the JSON gives a null or short array here.
+                challengeDados.medalhasTipo = savePlayer.medalhasTipo;
+            }
+            catch (FileNotFoundException e)
+            {
+                Debug.LogError(e);
+                return false;
+            }
+
+            return true;
+        }
+        return false;
+    }
+}
