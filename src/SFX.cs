@@ -180,7 +180,7 @@ public class SFX : MonoBehaviour {
 						audioSourceMusica.volume = volume * volumeMusica;
 						if(tocarMusicaEnum != null) { StopCoroutine (tocarMusicaEnum); }
 						tocarMusicaEnum = R_TocarMusica(tempoInicial, loopTempoInicial);
-						audioSourceMusica.Play ();
+						StartCoroutine (tocarMusicaEnum);
 					}
 				);			
 			}
@@ -192,7 +192,7 @@ public class SFX : MonoBehaviour {
 				audioSourceMusica.volume = volume * volumeMusica;
 				if(tocarMusicaEnum != null) { StopCoroutine (tocarMusicaEnum); }
 				tocarMusicaEnum = R_TocarMusica(tempoInicial, loopTempoInicial);
-				audioSourceMusica.Play ();
+				StartCoroutine (tocarMusicaEnum);
 			}
 		}
 	}
