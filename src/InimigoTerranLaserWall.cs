@@ -51,8 +51,7 @@ public class InimigoTerranLaserWall : Inimigo
                 transform.DORotate(new Vector3(0f, 0f, 720f), 0.5f);
                 transform.DOMove(new Vector2(-20f, 25f), 4f).OnComplete(() => {
                     removerDoHoldLevel(this);
-                    // This destroys the parent object, so the ship has to sit under one.
-                    Destroy(this.transform.parent.gameObject);
+                    Destroy(this.gameObject);
                 });
             });
         });

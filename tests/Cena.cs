@@ -5,6 +5,8 @@ using UnityEngine;
 /// <summary>Runs the stand-in engine for the tests: a clean engine, its own save folder, fixed frames.</summary>
 public static class Cena
 {
+    public static string Pasta => Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH");
+
     public static void Reiniciar()
     {
         Engine.Reset();
@@ -12,6 +14,23 @@ public static class Cena
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", pasta);
         Time.captureFramerate = 50;
         UnityEngine.Random.InitState(1);
+        Leitor.saida = s => { };
+    }
+
+    /// <summary>
+    /// The scene "Game" started as the title screen would start it (tutorial already seen), run
+    /// until GM has set the stage up.
+    /// </summary>
+    public static GM Jogo(int gameMode = 0, int fase = 0, int dificuldade = 1, int tipoLoad = 0, int levelUpMode = 0, int challengeIndex = 0, bool godMode = true, float dano = 0)
+    {
+        Reiniciar();
+        Cenas.Registrar();
+        PlayerPrefs.SetInt("tutorialJaVisto", 1);
+        Cenas.Escolhas(gameMode, fase, dificuldade, tipoLoad, levelUpMode, challengeIndex, godMode);
+        if (dano > 0) new GameObject("Jogador").AddComponent<Jogador>().dano = dano;
+        Engine.LoadScene("Game");
+        RodarAte(() => VFX.instance != null && VFX.instance.titulo != null && GM.instance.Nave.controleAtivado == false && Time.frameCount > 2, 5);
+        return GM.instance;
     }
 
     public static void Rodar(float segundos)

@@ -203,7 +203,12 @@ namespace DG.Tweening
         {
             void Update()
             {
-                foreach (var t in tweens.ToArray()) t.Avancar(t.independente ? Time.unscaledDeltaTime : Time.deltaTime);
+                foreach (var t in tweens.ToArray())
+                {
+                    // As DOTween's safe mode does, a failing tween is logged and killed alone.
+                    try { t.Avancar(t.independente ? Time.unscaledDeltaTime : Time.deltaTime); }
+                    catch (Exception e) { Debug.LogException(e); t.morto = true; }
+                }
                 tweens.RemoveAll(t => t.morto);
             }
         }

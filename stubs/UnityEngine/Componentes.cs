@@ -25,6 +25,7 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
+        public int sortingOrder;
     }
 
     public class TrailRenderer : Renderer

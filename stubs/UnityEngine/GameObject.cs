@@ -29,6 +29,20 @@ namespace UnityEngine
             if (!clone) Engine.Nasceu(this);
         }
 
+        // A UI object's Transform becomes a RectTransform in the same place of the hierarchy.
+        void TrocarPorRect()
+        {
+            var velho = transform;
+            var novo = new RectTransform();
+            novo.gameObjectInterno = this;
+            novo.CopiarLocal(velho);
+            novo.pai = velho.pai;
+            if (velho.pai != null) velho.pai.filhos[velho.pai.filhos.IndexOf(velho)] = novo;
+            foreach (Transform f in velho.filhos) { f.pai = novo; novo.filhos.Add(f); }
+            componentes[componentes.IndexOf(velho)] = novo;
+            transform = novo;
+        }
+
         internal void Anexar(Component c)
         {
             c.gameObjectInterno = this;
@@ -58,9 +72,15 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type tipo)
         {
-            if (tipo == typeof(RectTransform) && transform is RectTransform) return transform;
+            if (tipo == typeof(RectTransform))
+            {
+                if (!(transform is RectTransform)) TrocarPorRect();
+                return transform;
+            }
             var c = (Component)Activator.CreateInstance(tipo, true);
             Anexar(c);
+            Clonagem.InicializarCampos(c);
+            Engine.ComponenteRegistrado(c);
             Engine.ComponenteAdicionado(c);
             return c;
         }

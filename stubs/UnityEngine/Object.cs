@@ -48,7 +48,11 @@ namespace UnityEngine
             GameObject clone = ClonarHierarquia(fonte, mapa);
             clone.name = fonte.name + "(Clone)";
             foreach (var par in mapa.ToList())
-                if (par.Key is Component c && !(c is Transform)) Clonagem.CopiarCampos(c, (Component)par.Value, mapa);
+                if (par.Key is Component c && !(c is Transform))
+                {
+                    Clonagem.CopiarCampos(c, (Component)par.Value, mapa);
+                    Clonagem.InicializarCampos((Component)par.Value);
+                }
             foreach (var par in mapa.ToList())
                 if (par.Key is Transform t) ((Transform)par.Value).CopiarLocal(t);
 
@@ -83,6 +87,7 @@ namespace UnityEngine
                 if (c is Transform) continue;
                 var nc = (Component)Activator.CreateInstance(c.GetType(), true);
                 g.Anexar(nc);
+                Engine.ComponenteRegistrado(nc);
                 mapa[c] = nc;
             }
             foreach (Transform filho in fonte.transform.filhos)
@@ -164,6 +169,24 @@ namespace UnityEngine
                 return !e.IsArray && !(e.IsGenericType && e.GetGenericTypeDefinition() == typeof(List<>)) && Serializavel(e);
             }
             return (t.IsClass || (t.IsValueType && !t.IsPrimitive)) && t.IsSerializable && !typeof(Delegate).IsAssignableFrom(t) && !t.IsGenericType;
+        }
+
+        /// <summary>
+        /// Unity's serializer leaves no serialized field null: arrays and lists come empty, strings
+        /// empty and serializable classes created.
+        /// </summary>
+        public static void InicializarCampos(Component c)
+        {
+            if (c.GetType().Assembly == typeof(Object).Assembly) return;
+            foreach (var campo in Campos(c.GetType()))
+            {
+                if (campo.GetValue(c) != null) continue;
+                Type t = campo.FieldType;
+                if (t == typeof(string)) campo.SetValue(c, "");
+                else if (t.IsArray) campo.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
+                else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) campo.SetValue(c, Activator.CreateInstance(t));
+                else if (t.IsClass && !typeof(Object).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null) campo.SetValue(c, Activator.CreateInstance(t));
+            }
         }
 
         public static void CopiarCampos(object de, object para, Dictionary<Object, Object> mapa)

@@ -1,0 +1,40 @@
+using UnityEngine;
+using static Construtor;
+
+/// <summary>
+/// Registers a builder for each scene the scripts load, and sets the project's physics layers.
+/// </summary>
+public static class Cenas
+{
+    public static void Registrar()
+    {
+        CamadasDeFisica();
+        Engine.RegisterScene("Game", CenaJogo.Construir);
+        Engine.RegisterScene("LoadingScreen", () =>
+        {
+            GameObject g = Painel("LoadingScreen", null);
+            Leitor leitor = g.AddComponent<Leitor>();
+            LoadingScreen tela = g.AddComponent<LoadingScreen>();
+            tela.texto = Texto("texto", g.transform);
+            leitor.Ler(tela.texto, "loading screen");
+        });
+        // The title screen is not among the scripts; its scene is an empty stage to arrive at.
+        Engine.RegisterScene("Title", () => Obj("Title"));
+    }
+
+    /// <summary>
+    /// The title screen's choices, as DATA carries them into the scene "Game".
+    /// </summary>
+    public static DATA Escolhas(int gameMode, int fase, int dificuldade, int tipoLoad, int levelUpMode, int challengeIndex = 0, bool godMode = false)
+    {
+        DATA data = new GameObject("DATA").AddComponent<DATA>();
+        data.gameMode = gameMode;
+        data.levelAtual = fase;
+        data.dificuldade = dificuldade;
+        data.tipoLoad = tipoLoad;
+        data.levelUpMode = levelUpMode;
+        data.challengeIndex = challengeIndex;
+        data.godMode = godMode;
+        return data;
+    }
+}

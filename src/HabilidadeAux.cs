@@ -1,0 +1,6 @@
+/// <summary>
+/// The drone mount: the ship keeps one and launches the chosen drone through it.
+/// </summary>
+public class HabilidadeAux : Habilidade
+{
+}
