@@ -13,7 +13,9 @@ public static class CenaJogo
     {
         Prefabs p = new Prefabs();
 
-        Obj("MainCamera").AddComponent<Camera>();
+        GameObject camera = Obj("MainCamera", null, new Vector3(0, 0, -10));
+        camera.AddComponent<Camera>();
+        camera.AddComponent<CameraControl>();
 
         GameObject sfx = Obj("SFX");
         SFX som = sfx.AddComponent<SFX>();
@@ -33,7 +35,7 @@ public static class CenaJogo
 
         gm.Nave = Nave(p);
         gm.rotasObj = Rotas();
-        gm.level = new Level[] { p.Fase1() };
+        gm.level = new Level[] { p.Fase1(), p.Fase2(), p.Fase3(), p.Fase4(), p.Fase5() };
         gm.NaveFTL = p.naveFTL;
         gm.tutorial = p.tutorial;
         gm.curaItem = p.cura;

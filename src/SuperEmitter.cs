@@ -9,9 +9,12 @@ public class SuperEmitter : MonoBehaviour
 {
     public AudioClip somDisparo;
 
-    public GameObject disparar(GameObject tiro, float angulo, float velocidade, Vector3 posicao, GameObject gameObject = null, int ordemSprite = 0, bool cinematico = true)
+    /// <summary>
+    /// With no posicao the shot leaves from the emitter itself.
+    /// </summary>
+    public GameObject disparar(GameObject tiro, float angulo, float velocidade, Vector3? posicao, GameObject gameObject = null, int ordemSprite = 0, bool cinematico = true)
     {
-        GameObject novo = Instantiate(tiro, posicao, Quaternion.Euler(0, 0, angulo));
+        GameObject novo = Instantiate(tiro, posicao ?? transform.position, Quaternion.Euler(0, 0, angulo));
         Rigidbody2D rb = novo.GetComponent<Rigidbody2D>();
         if (rb != null)
         {

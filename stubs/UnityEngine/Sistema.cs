@@ -39,7 +39,7 @@ namespace UnityEngine
         public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); Application.Registrar(message?.ToString(), "", LogType.Warning); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); Application.Registrar(message?.ToString(), "", LogType.Error); }
         public static void LogException(Exception e) { Console.WriteLine("Exception: " + e); Application.Registrar(e.GetType().Name + ": " + e.Message, e.StackTrace, LogType.Exception); }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0) { }
     }
 
     public static class PlayerPrefs
