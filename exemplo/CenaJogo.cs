@@ -9,6 +9,12 @@ using static Construtor;
 /// </summary>
 public static class CenaJogo
 {
+    /// <summary>
+    /// Values set on GM as the scene's inspector would (for a scene opened without the title
+    /// screen, when no DATA exists).
+    /// </summary>
+    public static System.Action<GM> inspetor;
+
     public static void Construir()
     {
         Prefabs p = new Prefabs();
@@ -61,6 +67,25 @@ public static class CenaJogo
         levelUp.defensivas = Armas("Defensiva", 3);
 
         Canvas(p, gm, vfx, energia);
+        inspetor?.Invoke(gm);
+    }
+
+    /// <summary>
+    /// The stress test's scene: the game's scene in test mode (no stage routine) with the test.
+    /// </summary>
+    public static void ConstruirStressTest()
+    {
+        inspetor = gm => gm.emTeste = true;
+        Construir();
+        inspetor = null;
+        GameObject g = Painel("StressTest", GameObject.Find("Canvas").transform);
+        StressTest teste = g.AddComponent<StressTest>();
+        teste.tiro = GameObject.Find("GM").GetComponent<GM>().tiroInimigoGenerico;
+        teste.texto = Texto("texto", g.transform);
+        teste.fps = Texto("fps", g.transform);
+        Leitor leitor = g.AddComponent<Leitor>();
+        leitor.Ler(teste.texto, "stress test");
+        leitor.Ler(teste.fps, "fps");
     }
 
     static Nave Nave(Prefabs p)
@@ -161,7 +186,7 @@ public static class CenaJogo
         vfx.endLevelScore = FimDeFase(canvas.transform, leitor);
         vfx.prompt = Prompt(canvas.transform, leitor);
 
-        UIUpgradeMenu menu = MenuUpgrade.Construir(canvas.transform, p);
+        UIUpgradeMenu menu = MenuUpgrade.Construir(canvas.transform, p, leitor);
         vfx.upgradeMenu = menu;
         vfx.menuOpcoes = menu.menuOpcoes.GetComponent<MenuOpcoes>();
         menu.iconesLifeBarra = new Image[4];

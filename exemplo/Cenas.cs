@@ -18,6 +18,7 @@ public static class Cenas
             tela.texto = Texto("texto", g.transform);
             leitor.Ler(tela.texto, "loading screen");
         });
+        Engine.RegisterScene("StressTest", CenaJogo.ConstruirStressTest);
         // The title screen is not among the scripts; its scene is an empty stage to arrive at.
         Engine.RegisterScene("Title", () => Obj("Title"));
     }

@@ -19,7 +19,7 @@ public static class MenuUpgrade
         return b;
     }
 
-    public static UIUpgradeMenu Construir(Transform canvas, Prefabs p)
+    public static UIUpgradeMenu Construir(Transform canvas, Prefabs p, Leitor leitor)
     {
         GameObject raiz = Painel("UpgradeMenu", canvas);
         UIUpgradeMenu menu = raiz.AddComponent<UIUpgradeMenu>();
@@ -75,7 +75,7 @@ public static class MenuUpgrade
             Texto("text", Texto(nome, info.transform).transform);
 
         GameObject pausa = Painel("MenuPause", raiz.transform);
-        Texto("Titulo", pausa.transform);
+        leitor.Ler(Texto("Titulo", pausa.transform), "pause menu");
         Texto("text", Painel("Opcoes", pausa.transform).transform);
         Texto("text", Painel("Controles", pausa.transform).transform);
         Texto("text", Botao("Sair", pausa.transform).transform);

@@ -1,14 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Linq;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
 /// The start: does the Unity player's part. It takes the title screen's choices from its
 /// arguments, loads the scene "Game" and runs frames, printing the game's log, the texts shown and
-/// a status line every few seconds.
+/// a status line every few seconds. The player's clicks it is asked for are calls of the handlers
+/// the buttons are bound to.
 /// </summary>
 public static class Programa
 {
@@ -16,19 +17,25 @@ public static class Programa
   --fase N          story stage, 1 to 5 (default 1)
   --dificuldade N   0 easy, 1 normal, 2 hard (default 1)
   --continuar       continue from the save file (load type 1) instead of a new game
-  --classico        classic level-up mode (ship selection, automatic upgrades)
+  --classico        classic level-up mode: the ship selection opens first
+  --nave N          in the ship selection, click right N times, then choose (default 0)
   --jogador DANO    the stand-in player hits every enemy with DANO each second
   --deus            god mode, as the title screen's cheat
+  --sair sim|nao    at --sair-em seconds, open the pause menu, click Exit and answer the prompt
+  --sair-em N       (default 30)
+  --debug           open the scene as the editor would (no title screen, no DATA) with the
+                    debug overlay on in GM
+  --stress          the stress test's scene, in real time, until the test ends
   --segundos N      stop after N seconds of game time (default 900)
   --ate-fase N      stop when stage N starts (default: the stage after the chosen one)
   --pasta DIR       folder for the save files (default ./save)";
 
     public static int Main(string[] args)
     {
-        int fase = 1, dificuldade = 1, tipoLoad = 0, levelUpMode = 0, ateFase = -1;
-        float dano = 0, segundos = 900;
-        bool deus = false;
-        string pasta = "save";
+        int fase = 1, dificuldade = 1, tipoLoad = 0, levelUpMode = 0, ateFase = -1, nave = 0;
+        float dano = 0, segundos = 900, sairEm = 30;
+        bool deus = false, debug = false, stress = false;
+        string pasta = "save", sair = null;
         for (int i = 0; i < args.Length; i++)
         {
             switch (args[i])
@@ -37,8 +44,13 @@ public static class Programa
                 case "--dificuldade": dificuldade = int.Parse(args[++i]); break;
                 case "--continuar": tipoLoad = 1; break;
                 case "--classico": levelUpMode = 1; break;
+                case "--nave": nave = int.Parse(args[++i]); break;
                 case "--jogador": dano = float.Parse(args[++i], CultureInfo.InvariantCulture); break;
                 case "--deus": deus = true; break;
+                case "--sair": sair = args[++i]; break;
+                case "--sair-em": sairEm = float.Parse(args[++i], CultureInfo.InvariantCulture); break;
+                case "--debug": debug = true; break;
+                case "--stress": stress = true; break;
                 case "--segundos": segundos = float.Parse(args[++i], CultureInfo.InvariantCulture); break;
                 case "--ate-fase": ateFase = int.Parse(args[++i]); break;
                 case "--pasta": pasta = args[++i]; break;
@@ -48,13 +60,29 @@ public static class Programa
         if (ateFase < 0) ateFase = fase + 1;
 
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.GetFullPath(pasta));
-        Time.captureFramerate = 50;
         Cenas.Registrar();
-        Cenas.Escolhas(0, fase - 1, dificuldade, tipoLoad, levelUpMode, 0, deus);
+        if (stress) return StressTest();
+
+        Time.captureFramerate = 50;
+        if (debug)
+            CenaJogo.inspetor = gm =>
+            {
+                gm.DEBUGinfoAtivado = true;
+                gm.levelAtualNum = fase - 1;
+                gm.dificuldade = dificuldade;
+                gm.tipoLoad = tipoLoad;
+                gm.levelUpMode = levelUpMode;
+                gm.godMode = deus;
+            };
+        else Cenas.Escolhas(0, fase - 1, dificuldade, tipoLoad, levelUpMode, 0, deus);
         if (dano > 0) new GameObject("Jogador").AddComponent<Jogador>().dano = dano;
 
         Engine.LoadScene("Game");
         float proximoStatus = 0, parar = float.MaxValue;
+        int passoNave = 0;
+        float proximoPassoNave = 0;
+        int passoSair = 0;
+        float proximoPassoSair = 0;
         while (Time.time < segundos && Time.time < parar)
         {
             Engine.RunFrame();
@@ -66,6 +94,28 @@ public static class Programa
                 proximoStatus = Time.time + 5;
                 Status();
             }
+            // Once the selection panel shows its first ship: the right arrow nave times, then choose,
+            // a click every two seconds.
+            if (passoNave <= nave && VFX.instance != null && VFX.instance.UISelecionarNave.gameObject.activeInHierarchy && VFX.instance.UISelecionarNave.nomeNave.text != "" && Time.unscaledTime >= proximoPassoNave)
+            {
+                if (proximoPassoNave > 0) Cliques.Nave(passoNave++ < nave);
+                proximoPassoNave = Time.unscaledTime + 2;
+            }
+            // Quitting: pause and Exit, then a second later the answer, then (for "no") closing the
+            // pause menu; the menu stops game time, so these steps count real time.
+            if (sair != null && passoSair < 3 && GM.instance != null && GM.instance.levelAtual != null && Time.time >= sairEm && Time.unscaledTime >= proximoPassoSair)
+            {
+                if (passoSair == 0) Cliques.Sair();
+                else if (passoSair == 1) Cliques.Responder(sair == "sim");
+                else if (sair != "sim") Cliques.Pausa();
+                passoSair++;
+                proximoPassoSair = Time.unscaledTime + 1;
+            }
+            if (Engine.ActiveScene == "Title" && parar == float.MaxValue)
+            {
+                Console.WriteLine("The title screen was reached; stopping.");
+                parar = Time.time + 1;
+            }
             if (parar == float.MaxValue && GM.instance != null && GM.instance.levelAtualNum + 1 >= ateFase && GM.instance.levelAtual == null && Time.frameCount > 5)
             {
                 Console.WriteLine("Stage " + (GM.instance.levelAtualNum + 1) + " reached; stopping.");
@@ -73,6 +123,30 @@ public static class Programa
             }
         }
         Status();
+        Engine.Quit();
+        return 0;
+    }
+
+    /// <summary>
+    /// In real time, as the frame rate is what the test measures.
+    /// </summary>
+    static int StressTest()
+    {
+        Time.captureFramerate = 0;
+        Engine.LoadScene("StressTest");
+        StressTest teste = UnityEngine.Object.FindObjectOfType<StressTest>();
+        DateTime proximoStatus = DateTime.Now;
+        while (teste.fps.text != "Teste encerrado!")
+        {
+            Engine.RunFrame();
+            if (DateTime.Now >= proximoStatus)
+            {
+                proximoStatus = DateTime.Now.AddSeconds(5);
+                Status();
+            }
+        }
+        Engine.RunFrame();
+        Console.WriteLine(teste.texto.text);
         Engine.Quit();
         return 0;
     }

@@ -39,6 +39,7 @@ public class DEBUGInfo : MonoBehaviour
             DronesText.text = GM.instance.ListaDrones.Count.ToString();
             TirosText.text = GM.instance.ListaTiros.Count.ToString();
             TirosInimigoText.text = GM.instance.ListaTirosInimigos.Count.ToString();
+            PickUpsText.text = GM.instance.ListaPickUp.Count.ToString();
         }
     }
 }

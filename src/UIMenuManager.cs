@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Opens and closes the game's menu on the pause button, unless the game or the menu is blocked;
-/// a prompt blocks it while it waits for its answer.
+/// Opens and closes the game's menu on the pause button, unless the game is paused by something else
+/// (VFX.pausado, as while the ship is being chosen); a prompt blocks it while it waits for its answer.
 /// </summary>
 public class UIMenuManager : MonoBehaviour
 {
@@ -15,7 +15,7 @@ public class UIMenuManager : MonoBehaviour
     /// </summary>
     public void alternarMenu()
     {
-        if (bloqueado || VFX.instance.pausado || VFX.instance.upgradeMenu.bloquearFecharAbrir) return;
+        if (bloqueado || VFX.instance.pausado) return;
         if (menuPrincipal.aberto) menuPrincipal.fecharMenu();
         else menuPrincipal.abrirMenu();
     }
