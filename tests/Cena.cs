@@ -7,11 +7,11 @@ public static class Cena
 {
     public static string Pasta => Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH");
 
-    public static void Reiniciar()
+    public static void Reiniciar(bool novaPasta = true)
     {
         Engine.Reset();
         string pasta = Path.Combine(Path.GetTempPath(), "jogo-testes", Guid.NewGuid().ToString("N"));
-        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", pasta);
+        if (novaPasta) Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", pasta);
         Time.captureFramerate = 50;
         UnityEngine.Random.InitState(1);
         Leitor.saida = s => { };
@@ -21,9 +21,9 @@ public static class Cena
     /// The scene "Game" started as the title screen would start it (tutorial already seen), run
     /// until GM has set the stage up.
     /// </summary>
-    public static GM Jogo(int gameMode = 0, int fase = 0, int dificuldade = 1, int tipoLoad = 0, int levelUpMode = 0, int challengeIndex = 0, bool godMode = true, float dano = 0)
+    public static GM Jogo(int gameMode = 0, int fase = 0, int dificuldade = 1, int tipoLoad = 0, int levelUpMode = 0, int challengeIndex = 0, bool godMode = true, float dano = 0, bool novaPasta = true)
     {
-        Reiniciar();
+        Reiniciar(novaPasta);
         Cenas.Registrar();
         PlayerPrefs.SetInt("tutorialJaVisto", 1);
         Cenas.Escolhas(gameMode, fase, dificuldade, tipoLoad, levelUpMode, challengeIndex, godMode);
