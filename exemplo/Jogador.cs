@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// The stand-in player: every second it hits each enemy that the ship's shots could hit with dano,
-/// through Inimigo.receberDano, as the shots would, so that the waves go on.
+/// through Inimigo.receberDano, as the shots would, so that the waves go on. The ship has no input:
+/// when the black hole at the end of stage 5 opens, it flies the ship into it, as a player would.
 /// </summary>
 public class Jogador : MonoBehaviour
 {
@@ -18,6 +19,22 @@ public class Jogador : MonoBehaviour
     void Start()
     {
         StartCoroutine(atirar());
+        StartCoroutine(entrarNoBuracoNegro());
+    }
+
+    IEnumerator entrarNoBuracoNegro()
+    {
+        while (true)
+        {
+            yield return new WaitForSeconds(1);
+            BossDarkOldSun sol = FindObjectOfType<BossDarkOldSun>();
+            while (sol != null && sol.DOSBlackHole.gameObject.activeSelf && GM.instance.Nave.controleAtivado)
+            {
+                Nave nave = GM.instance.Nave;
+                nave.transform.position = Vector3.MoveTowards(nave.transform.position, sol.transform.position, nave.velocidadeAtual() * Time.fixedDeltaTime);
+                yield return new WaitForFixedUpdate();
+            }
+        }
     }
 
     IEnumerator atirar()

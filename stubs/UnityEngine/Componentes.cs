@@ -75,6 +75,7 @@ namespace UnityEngine
         MinMaxGradient corNaVida = new MinMaxGradient(Color.white);
         bool tocando = true;
 
+        public uint randomSeed { get; set; }
         public bool isPlaying => tocando;
         public void Play() { tocando = true; }
         public void Stop() { tocando = false; }
