@@ -4,8 +4,9 @@ using UnityEngine;
 
 /// <summary>
 /// An enemy with phases. comportamento is the current phase; each time the life falls to the next
-/// value of vidaComportamentos (percent of vidaMaxima) the phase advances, the coroutine of the
-/// last phase is stopped and R_comportamento runs again for the new one.
+/// value of vidaComportamentos (percent of vidaMaxima) the phase advances and R_comportamento runs
+/// again for the new one. The earlier phases' coroutines go on until they end themselves or a later
+/// phase stops them (they are kept in R_comportamentos).
 /// </summary>
 public class Boss : Inimigo
 {
@@ -32,7 +33,6 @@ public class Boss : Inimigo
 
     void iniciarComportamento()
     {
-        if (ultimaCoroutineUsada != null) StopCoroutine(ultimaCoroutineUsada);
         ultimaCoroutineUsada = R_comportamento();
         R_comportamentos.Add(ultimaCoroutineUsada);
         StartCoroutine(ultimaCoroutineUsada);

@@ -21,18 +21,19 @@ public class Boss1 : Boss
 
     public override IEnumerator R_comportamento()
     {
-        yield return new WaitForSeconds(comportamento == 0 ? 4 : 1);
+        int fase = comportamento;
+        yield return new WaitForSeconds(fase == 0 ? 4 : 1);
         float angulo = 0;
-        while (true)
+        while (comportamento == fase)
         {
             superEmitter.dispararTiroInimigoEmCirculo(1, angulo, 7, superEmitter.transform.position, 0.5f, dificuldade == 2 ? 24 : 16);
             angulo += 7;
-            if (comportamento >= 1)
+            if (fase >= 1)
             {
                 for (int i = -2; i <= 2; i++)
                     superEmitter.dispararTiroInimigoEm(0, GM.instance.Nave.transform.position, 10, superEmitter.transform.position, null, i * 8);
             }
-            yield return new WaitForSeconds(comportamento >= 1 ? 1f : 1.5f);
+            yield return new WaitForSeconds(fase >= 1 ? 1f : 1.5f);
         }
     }
 }

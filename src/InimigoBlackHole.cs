@@ -30,15 +30,16 @@ public class InimigoBlackHole : Boss
 
     public override IEnumerator R_comportamento()
     {
-        yield return new WaitForSeconds(comportamento == 0 ? 2 : 1);
+        int fase = comportamento;
+        yield return new WaitForSeconds(fase == 0 ? 2 : 1);
         int passo = 0;
-        while (true)
+        while (comportamento == fase)
         {
             int bracos = dificuldade == 2 ? 5 : 4;
             for (int i = 0; i < bracos; i++)
                 superEmitter.dispararTiroInimigo(2, transform.eulerAngles.z + i * 360f / bracos, 6, transform.position, gameObject);
             // In phase 1 a ring goes out every 20 steps, about once every 4 seconds.
-            if (comportamento >= 1 && passo % 20 == 0)
+            if (fase >= 1 && passo % 20 == 0)
                 superEmitter.dispararTiroInimigoEmCirculo(1, 0, 5, transform.position, 1, dificuldade == 2 ? 24 : 16, gameObject);
             passo++;
             yield return new WaitForSeconds(0.2f);

@@ -28,13 +28,14 @@ public class InimigoVoidShip : Boss
                 transform.DOMoveX(12, 4).SetEase(Ease.InOutSine).SetLoops(-1, LoopType.Yoyo);
             });
             yield return new WaitForSeconds(3);
-            while (true)
+            while (comportamento == 0)
             {
                 int lados = dificuldade == 2 ? 3 : 2;
                 for (int i = -lados; i <= lados; i++)
                     superEmitter.dispararTiroInimigoEm(0, GM.instance.Nave.transform.position, 9, superEmitter.transform.position, gameObject, i * 12);
                 yield return new WaitForSeconds(1.2f);
             }
+            yield break;
         }
 
         transform.DOKill();

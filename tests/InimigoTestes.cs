@@ -63,37 +63,39 @@ public class InimigoTestes
 
     class BossDeTeste : Boss
     {
-        public int rodando = -1;
+        public int[] passos = new int[3];
         public override IEnumerator R_comportamento()
         {
-            int meu = comportamento;
+            int fase = comportamento;
             while (true)
             {
-                rodando = meu;
+                passos[fase]++;
                 yield return null;
             }
         }
     }
 
     [Fact]
-    public void ChefeMudaDeComportamentoNosLimitesDeVidaEParaOAnterior()
+    public void ChefeMudaDeComportamentoNosLimitesDeVidaEAsFasesAnterioresContinuam()
     {
         BossDeTeste boss = new GameObject("Boss").AddComponent<BossDeTeste>();
         boss.vida = 100;
         boss.vidaComportamentos = new float[] { 75, 25 };
         boss.initBoss();
+        boss.receberDano(20);
         Cena.Rodar(0.1f);
-        Assert.Equal(0, boss.rodando);
+        Assert.Equal(0, boss.comportamento);
+        Assert.Equal(0, boss.passos[1]);
 
-        boss.receberDano(30);
+        boss.receberDano(10);
         Cena.Rodar(0.1f);
         Assert.Equal(1, boss.comportamento);
-        Assert.Equal(1, boss.rodando);
 
         boss.receberDano(60);
+        int[] antes = (int[])boss.passos.Clone();
         Cena.Rodar(0.1f);
         Assert.Equal(2, boss.comportamento);
-        Assert.Equal(2, boss.rodando);
         Assert.Equal(3, boss.R_comportamentos.Count);
+        for (int f = 0; f < 3; f++) Assert.True(boss.passos[f] > antes[f]);
     }
 }
