@@ -16,6 +16,11 @@ public class InimigoViperClaw : InimigoViper
     bool seguirAlvo;
     public GameObject container;
     public int comportamento;
+    public enum Comportamento
+    {
+        Descer = 0,
+        Perseguir = 1
+    }
     bool defendendo;
     bool preparandoAtaque;
     bool atacando;

@@ -22,6 +22,11 @@ public class InimigoViperShooter : InimigoViper
     public SpriteRenderer laser;
 
     public int comportamento;
+    public enum Comportamento
+    {
+        Descer = 0,
+        Lateral = 1
+    }
 
     void Start()
     {

@@ -12,6 +12,13 @@ public class InimigoViperWing : InimigoViper
     public Vector2 alvo, alvoManual;
     bool seguirAlvo;
     public int comportamento; //0 = Alvo, 1 = Reto, 2 = Energia, 3 = Baixo->Cima
+    public enum Comportamento
+    {
+        Perseguir = 0,
+        Dash = 1,
+        Circular = 2,
+        SpawnRandom = 3
+    }
     IEnumerator R_voarBaixoCima, R_carregarBolaEnergia, R_movimentarReto, R_movimentarAoAlvo, R_spreadWings;
     List<TiroInimigoGenerico> tiros = new List<TiroInimigoGenerico>();
     public float velocidade = 10;
