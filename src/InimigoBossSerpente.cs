@@ -55,8 +55,7 @@ public class InimigoBossSerpente : Boss
     public override void triggerVidaAcabou () {
         vidaAcabou = false;
         comportamento++;
-        // The coroutine is kept so phase 3 can stop it; phase 2 never exits on its own, so this is
-        // the only way out of its loop.
+        // Phase 2 never exits on its own; phase 3 ends its loop by stopping the boss's coroutines.
         ultimaCoroutineUsada = R_comportamento ();
         StartCoroutine (ultimaCoroutineUsada);
     }
@@ -229,7 +228,7 @@ public class InimigoBossSerpente : Boss
         else if (comportamento == 3) {
             // Stops the phase 2 loop before dying so no more spawns start during the death
             // animation.
-            StopCoroutine (ultimaCoroutineUsada);
+            StopAllCoroutines ();
             StartCoroutine (animMorrer ());
 
         }
