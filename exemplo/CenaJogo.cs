@@ -66,7 +66,16 @@ public static class CenaJogo
         levelUp.upgradesNave = Armas("UpgradeNave", 2);
         levelUp.defensivas = Armas("Defensiva", 3);
 
+        // The ship comes with the weapons LevelUp starts with (primary, secondary and defensive
+        // 0) and the drone mount on its mounts.
+        Transform suportes = gm.Nave.transform.Find("Habilidades");
+        Obj("Primaria0", suportes.GetChild(0)).AddComponent<Habilidade>();
+        Obj("Secundaria0", suportes.GetChild(1)).AddComponent<Habilidade>();
+        Obj("HabilidadeAux", suportes.GetChild(2)).AddComponent<HabilidadeAux>();
+        Obj("Defensiva0", suportes.GetChild(4)).AddComponent<Habilidade>();
+
         Canvas(p, gm, vfx, energia);
+        gm.challengeDataPrefab = MenuDesafios.Construir(p.Desafios(gm.level));
         inspetor?.Invoke(gm);
     }
 

@@ -6,6 +6,9 @@ using static Construtor;
 /// </summary>
 public static class Cenas
 {
+    /// <summary>The player chose Challenges on the title screen.</summary>
+    public static bool abrirDesafios;
+
     public static void Registrar()
     {
         CamadasDeFisica();
@@ -19,8 +22,17 @@ public static class Cenas
             leitor.Ler(tela.texto, "loading screen");
         });
         Engine.RegisterScene("StressTest", CenaJogo.ConstruirStressTest);
-        // The title screen is not among the scripts; its scene is an empty stage to arrive at.
-        Engine.RegisterScene("Title", () => Obj("Title"));
+        // The title screen is not among the scripts: its scene is an empty stage to arrive at, or,
+        // when the player asked for the challenges, their menu.
+        Engine.RegisterScene("Title", () =>
+        {
+            GameObject titulo = Obj("Title");
+            if (!abrirDesafios) return;
+            titulo.AddComponent<SFX>().SFXErro = Som("erro");
+            Prefabs p = new Prefabs();
+            Level[] fases = new Level[] { p.Fase1(), p.Fase2(), p.Fase3(), p.Fase4(), p.Fase5() };
+            titulo.AddComponent<TelaTitulo>().challengeDataPrefab = MenuDesafios.Construir(p.Desafios(fases));
+        });
     }
 
     /// <summary>

@@ -39,6 +39,7 @@ public partial class Prefabs
         level.boss1 = Inimigo<Boss1>("Boss1", 4);
         level.boss1.superEmitter = Emissor(level.boss1.transform).GetComponent<SuperEmitter>();
         level.boss1.vida = 300;
+        Desenho(Obj("Boss1Core", level.boss1.transform), "boss1Core");
         level.boss1.vidaComportamentos = new float[] { 50 };
         level.core = Inimigo<Boss1CoreInimigo>("Boss1Core", 1.5f);
         level.core.superEmitter = Emissor(level.core.transform).GetComponent<SuperEmitter>();

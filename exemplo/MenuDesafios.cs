@@ -8,7 +8,7 @@ using static Construtor;
 /// </summary>
 public static class MenuDesafios
 {
-    public static ChallengeData Construir(Challenge[] desafios, Leitor leitor)
+    public static ChallengeData Construir(Challenge[] desafios)
     {
         GameObject raiz = Prefab("ChallengeData", CamadaUI);
         raiz.AddComponent<RectTransform>();
@@ -21,6 +21,7 @@ public static class MenuDesafios
         dados.SFXbeep = Som("beep");
         dados.UIMenuManager = raiz.AddComponent<UIMenuManager>();
 
+        Leitor leitor = raiz.AddComponent<Leitor>();
         GameObject menu = Painel("MenuChallenge", raiz.transform);
         dados.menuChallenge = menu;
         GameObject titulos = Painel("titulos", menu.transform);

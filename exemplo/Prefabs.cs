@@ -87,15 +87,17 @@ public partial class Prefabs
     }
 
     /// <summary>
-    /// An enemy's body: sprite, physics body, trigger (none for raio 0) and its death explosion.
+    /// An enemy's body: sprite (its spritePrincipal), physics body, trigger (none for raio 0) and its
+    /// death explosion.
     /// </summary>
     public T Inimigo<T>(string nome, float raio, int layer = CamadaInimigo) where T : global::Inimigo
     {
         GameObject g = Prefab(nome, layer);
-        Desenho(g, nome);
+        SpriteRenderer desenho = Desenho(g, nome);
         Corpo(g);
         if (raio > 0) Circulo(g, raio);
         T i = g.AddComponent<T>();
+        i.spritePrincipal = desenho;
         i.ExplosaoMorte = explosao.gameObject;
         return i;
     }

@@ -23,6 +23,9 @@ public static class Programa
   --deus            god mode, as the title screen's cheat
   --sair sim|nao    at --sair-em seconds, open the pause menu, click Exit and answer the prompt
   --sair-em N       (default 30)
+  --desafio N       challenge mode: the challenge menu opens (as the title screen opens it),
+                    entry N (1 to 6) is selected and pressed; --classico answers its level-up
+                    prompt with Classic, else Advanced; stops when the menu is back with the medal
   --debug           open the scene as the editor would (no title screen, no DATA) with the
                     debug overlay on in GM
   --stress          the stress test's scene, in real time, until the test ends
@@ -32,7 +35,7 @@ public static class Programa
 
     public static int Main(string[] args)
     {
-        int fase = 1, dificuldade = 1, tipoLoad = 0, levelUpMode = 0, ateFase = -1, nave = 0;
+        int fase = 1, dificuldade = 1, tipoLoad = 0, levelUpMode = 0, ateFase = -1, nave = 0, desafio = 0;
         float dano = 0, segundos = 900, sairEm = 30;
         bool deus = false, debug = false, stress = false;
         string pasta = "save", sair = null;
@@ -49,6 +52,7 @@ public static class Programa
                 case "--deus": deus = true; break;
                 case "--sair": sair = args[++i]; break;
                 case "--sair-em": sairEm = float.Parse(args[++i], CultureInfo.InvariantCulture); break;
+                case "--desafio": desafio = int.Parse(args[++i]); break;
                 case "--debug": debug = true; break;
                 case "--stress": stress = true; break;
                 case "--segundos": segundos = float.Parse(args[++i], CultureInfo.InvariantCulture); break;
@@ -77,7 +81,10 @@ public static class Programa
         else Cenas.Escolhas(0, fase - 1, dificuldade, tipoLoad, levelUpMode, 0, deus);
         if (dano > 0) new GameObject("Jogador").AddComponent<Jogador>().dano = dano;
 
-        Engine.LoadScene("Game");
+        Cenas.abrirDesafios = desafio > 0;
+        Engine.LoadScene(desafio > 0 ? "Title" : "Game");
+        int passoDesafio = 0;
+        float proximoPassoDesafio = 0;
         float proximoStatus = 0, parar = float.MaxValue;
         int passoNave = 0;
         float proximoPassoNave = 0;
@@ -111,18 +118,29 @@ public static class Programa
                 passoSair++;
                 proximoPassoSair = Time.unscaledTime + 1;
             }
-            if (Engine.ActiveScene == "Title" && parar == float.MaxValue)
+            if (desafio > 0 && Time.unscaledTime >= proximoPassoDesafio)
+            {
+                proximoPassoDesafio = Time.unscaledTime + 2;
+                if (Cliques.Desafio(ref passoDesafio, desafio - 1, levelUpMode == 1) && parar == float.MaxValue)
+                {
+                    Console.WriteLine("The challenge menu is back; stopping.");
+                    parar = Time.time + 1;
+                }
+            }
+            if (Engine.ActiveScene == "Title" && parar == float.MaxValue && desafio == 0)
             {
                 Console.WriteLine("The title screen was reached; stopping.");
                 parar = Time.time + 1;
             }
-            if (parar == float.MaxValue && GM.instance != null && GM.instance.levelAtualNum + 1 >= ateFase && GM.instance.levelAtual == null && Time.frameCount > 5)
+            if (parar == float.MaxValue && desafio == 0 && GM.instance != null && GM.instance.levelAtualNum + 1 >= ateFase && GM.instance.levelAtual == null && Time.frameCount > 5)
             {
                 Console.WriteLine("Stage " + (GM.instance.levelAtualNum + 1) + " reached; stopping.");
                 parar = Time.time + 1;
             }
         }
         Status();
+        string desafios = Path.Combine(Application.persistentDataPath, "saveChallenge.json");
+        if (desafio > 0 && File.Exists(desafios)) Console.WriteLine("saveChallenge.json: " + File.ReadAllText(desafios).Trim());
         Engine.Quit();
         return 0;
     }

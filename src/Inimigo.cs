@@ -54,16 +54,20 @@ public class Inimigo : MonoBehaviour
     }
 
     /// <summary>
-    /// Leaving the arena removes the enemy with no drop and releases the level's hold.
+    /// Leaving the arena, once inside it, removes the enemy with no drop and releases the level's
+    /// hold.
     /// </summary>
     IEnumerator R_limitesDeArena()
     {
+        bool entrou = false;
         while (true)
         {
             yield return new WaitForSeconds(0.5f);
             if (limitesDeArenaNuncaDestruir) continue;
             float multiplicador = extenderLimitesDeArena ? 2 : 1;
-            if (Mathf.Abs(transform.position.x) > limiteArena.x * multiplicador || Mathf.Abs(transform.position.y) > limiteArena.y * multiplicador)
+            bool fora = Mathf.Abs(transform.position.x) > limiteArena.x * multiplicador || Mathf.Abs(transform.position.y) > limiteArena.y * multiplicador;
+            if (!fora) entrou = true;
+            else if (entrou)
             {
                 removerDoHoldLevel(this);
                 Destroy(gameObject);
