@@ -39,10 +39,11 @@ public class AsteroidTestes
         Assert.All(Quebrar(asteroide), f => Assert.True(f.GetComponent<Collider2D>().isTrigger));
 
         // Leaving the arena is not being destroyed: nothing breaks off.
-        asteroide = Object.Instantiate(fase.asteroid, new Vector2(0, 40), Quaternion.identity);
+        asteroide = Object.Instantiate(fase.asteroid, new Vector2(0, 25), Quaternion.identity);
+        asteroide.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 4);
         bool enviou = false;
         asteroide.enviarFragmentos = f => enviou = true;
-        Cena.Rodar(1);
+        Cena.Rodar(1.5f);
         Assert.True(asteroide == null);
         Assert.False(enviou);
     }
