@@ -131,7 +131,6 @@ namespace UnityEngine
             ignorar[layer1, layer2] = ignore;
             ignorar[layer2, layer1] = ignore;
         }
-        public static bool GetIgnoreLayerCollision(int layer1, int layer2) => ignorar[layer1, layer2];
 
         internal static void Reiniciar()
         {

@@ -163,7 +163,6 @@ namespace UnityEngine
                 Engine.HabilitadoMudou(this);
             }
         }
-        public bool isActiveAndEnabled => enabled && gameObject != null && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour

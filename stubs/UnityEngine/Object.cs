@@ -106,7 +106,6 @@ namespace UnityEngine
             if (obj == null) return;
             Engine.AgendarDestruicao(obj, t);
         }
-        public static void DestroyImmediate(Object obj) { if (obj != null) Engine.DestruirAgora(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {

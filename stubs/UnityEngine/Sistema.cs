@@ -9,7 +9,6 @@ using System.Text.Json;
 namespace UnityEngine
 {
     public enum RuntimePlatform { WindowsEditor, WindowsPlayer, LinuxPlayer, Android, IPhonePlayer, WebGLPlayer }
-    public enum LogType { Error, Assert, Warning, Log, Exception }
 
     public static class Application
     {
@@ -26,19 +25,13 @@ namespace UnityEngine
         }
 
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
-
-        public delegate void LogCallback(string condition, string stackTrace, LogType type);
-        public static event LogCallback logMessageReceived;
-
-        internal static void Registrar(string mensagem, string pilha, LogType tipo) => logMessageReceived?.Invoke(mensagem, pilha, tipo);
     }
 
     public static class Debug
     {
-        public static void Log(object message) { Console.WriteLine(message); Application.Registrar(message?.ToString(), "", LogType.Log); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); Application.Registrar(message?.ToString(), "", LogType.Warning); }
-        public static void LogError(object message) { Console.WriteLine("Error: " + message); Application.Registrar(message?.ToString(), "", LogType.Error); }
-        public static void LogException(Exception e) { Console.WriteLine("Exception: " + e); Application.Registrar(e.GetType().Name + ": " + e.Message, e.StackTrace, LogType.Exception); }
+        public static void Log(object message) { Console.WriteLine(message); }
+        public static void LogError(object message) { Console.WriteLine("Error: " + message); }
+        public static void LogException(Exception e) { Console.WriteLine("Exception: " + e); }
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0) { }
     }
 
@@ -69,9 +62,6 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue = 0) => Valores().TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number ? v.GetSingle() : defaultValue;
         public static string GetString(string key, string defaultValue = "") => Valores().TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : defaultValue;
         public static void SetInt(string key, int value) => Gravar(key, value);
-        public static void SetFloat(string key, float value) => Gravar(key, value);
-        public static void SetString(string key, string value) => Gravar(key, value);
-        public static void Save() { }
     }
 
     public static class JsonUtility

@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform pai;
         internal readonly List<Transform> filhos = new List<Transform>();
@@ -85,12 +85,10 @@ namespace UnityEngine
             return atual;
         }
 
-        public IEnumerator GetEnumerator() => filhos.ToList().GetEnumerator();
     }
 
     public class RectTransform : Transform
     {
-        public Vector2 sizeDelta = new Vector2(100, 100);
         public Vector2 anchoredPosition
         {
             get => new Vector2(localPosition.x, localPosition.y);
