@@ -78,22 +78,7 @@ public class SAVE
         if (!File.Exists(caminho())) return false;
         try
         {
-            SAVE lido = JsonUtility.FromJson<SAVE>(File.ReadAllText(caminho()));
-            levelAtual = lido.levelAtual;
-            checkpoint = lido.checkpoint;
-            dificuldade = lido.dificuldade;
-            levelUpMode = lido.levelUpMode;
-            dinheiro = lido.dinheiro;
-            dinheiroTotal = lido.dinheiroTotal;
-            arcadeClassicoCustoProximoLevel = lido.arcadeClassicoCustoProximoLevel;
-            life = lido.life;
-            naveModelo = lido.naveModelo;
-            naveLevel = lido.naveLevel;
-            drones = lido.drones;
-            resetsQtd = lido.resetsQtd;
-            auxSelecionado = lido.auxSelecionado;
-            armasEquipadas = lido.armasEquipadas;
-            armasLevel = lido.armasLevel;
+            JsonUtility.FromJsonOverwrite(File.ReadAllText(caminho()), this);
         }
         catch (System.Exception e)
         {

@@ -71,5 +71,12 @@ namespace UnityEngine
 
         public static string ToJson(object obj, bool prettyPrint = false) => JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? bonito : opcoes);
         public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, opcoes);
+
+        public static void FromJsonOverwrite(string json, object objectToOverwrite)
+        {
+            object lido = JsonSerializer.Deserialize(json, objectToOverwrite.GetType(), opcoes);
+            foreach (var campo in objectToOverwrite.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))
+                campo.SetValue(objectToOverwrite, campo.GetValue(lido));
+        }
     }
 }
