@@ -23,6 +23,11 @@ public static class Programa
   --deus            god mode, as the title screen's cheat
   --sair sim|nao    at --sair-em seconds, open the pause menu, click Exit and answer the prompt
   --sair-em N       (default 30)
+  --menu CLIQUES    in advanced mode at --menu-em seconds, pause (the upgrade menu opens), make
+                    the clicks, comma-separated, one every two seconds, then pause again:
+                    arma T A (weapon A of type T), comprar U (buy upgrade U), reparo, drone,
+                    reset, sim|nao (the prompt's answer)
+  --menu-em N       (default 30)
   --desafio N       challenge mode: the challenge menu opens (as the title screen opens it),
                     entry N (1 to 6) is selected and pressed; --classico answers its level-up
                     prompt with Classic, else Advanced; stops when the menu is back with the medal
@@ -30,15 +35,17 @@ public static class Programa
                     debug overlay on in GM
   --stress          the stress test's scene, in real time, until the test ends
   --segundos N      stop after N seconds of game time (default 900)
-  --ate-fase N      stop when stage N starts (default: the stage after the chosen one)
+  --ate-fase N      stop when stage N starts (default: the stage after the chosen one, or with
+                    --continuar after the saved one)
   --pasta DIR       folder for the save files (default ./save)";
 
     public static int Main(string[] args)
     {
         int fase = 1, dificuldade = 1, tipoLoad = 0, levelUpMode = 0, ateFase = -1, nave = 0, desafio = 0;
-        float dano = 0, segundos = 900, sairEm = 30;
+        float dano = 0, segundos = 900, sairEm = 30, menuEm = 30;
         bool deus = false, debug = false, stress = false;
         string pasta = "save", sair = null;
+        string[] menu = null;
         for (int i = 0; i < args.Length; i++)
         {
             switch (args[i])
@@ -52,6 +59,8 @@ public static class Programa
                 case "--deus": deus = true; break;
                 case "--sair": sair = args[++i]; break;
                 case "--sair-em": sairEm = float.Parse(args[++i], CultureInfo.InvariantCulture); break;
+                case "--menu": menu = args[++i].Split(','); break;
+                case "--menu-em": menuEm = float.Parse(args[++i], CultureInfo.InvariantCulture); break;
                 case "--desafio": desafio = int.Parse(args[++i]); break;
                 case "--debug": debug = true; break;
                 case "--stress": stress = true; break;
@@ -61,9 +70,9 @@ public static class Programa
                 default: Console.WriteLine(ajuda); return args[i] == "--ajuda" ? 0 : 1;
             }
         }
-        if (ateFase < 0) ateFase = fase + 1;
-
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.GetFullPath(pasta));
+        SAVE salvo = new SAVE();
+        if (ateFase < 0) ateFase = (tipoLoad == 1 && salvo.carregarSaveFile() ? salvo.levelAtual + 1 : fase) + 1;
         Cenas.Registrar();
         if (stress) return StressTest();
 
@@ -90,6 +99,8 @@ public static class Programa
         float proximoPassoNave = 0;
         int passoSair = 0;
         float proximoPassoSair = 0;
+        int passoMenu = 0;
+        float proximoPassoMenu = 0;
         while (Time.time < segundos && Time.time < parar)
         {
             Engine.RunFrame();
@@ -117,6 +128,16 @@ public static class Programa
                 else if (sair != "sim") Cliques.Pausa();
                 passoSair++;
                 proximoPassoSair = Time.unscaledTime + 1;
+            }
+            // The upgrade menu: pause, each click two seconds after the last with what the menu then
+            // shows, and pause again.
+            if (menu != null && passoMenu <= menu.Length + 1 && GM.instance != null && GM.instance.levelAtual != null && Time.time >= menuEm && Time.unscaledTime >= proximoPassoMenu)
+            {
+                if (passoMenu > 0) Cliques.MostrarMenu();
+                if (passoMenu == 0 || passoMenu > menu.Length) Cliques.Pausa();
+                else Cliques.Menu(menu[passoMenu - 1].Trim());
+                passoMenu++;
+                proximoPassoMenu = Time.unscaledTime + 2;
             }
             if (desafio > 0 && Time.unscaledTime >= proximoPassoDesafio)
             {

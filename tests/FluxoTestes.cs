@@ -26,6 +26,21 @@ public class FluxoTestes
     }
 
     [Fact]
+    public void OInicioContinuandoJogaAFaseSalvaSemParar()
+    {
+        Cena.Reiniciar();
+        Directory.CreateDirectory(Cena.Pasta);
+        File.WriteAllText(Path.Combine(Cena.Pasta, "save.json"), JsonUtility.ToJson(new SAVE { levelAtual = 2, life = 4 }));
+        TextWriter console = System.Console.Out;
+        StringWriter saida = new StringWriter();
+        System.Console.SetOut(saida);
+        try { Programa.Main(new[] { "--continuar", "--segundos", "5", "--pasta", Cena.Pasta }); }
+        finally { System.Console.SetOut(console); }
+        Assert.Contains("stage 3 checkpoint 0", saida.ToString());
+        Assert.DoesNotContain("reached; stopping", saida.ToString());
+    }
+
+    [Fact]
     public void SemArquivoDeSaveContinuarComecaDoZero()
     {
         GM gm = Cena.Jogo(tipoLoad: 1);
