@@ -93,8 +93,11 @@ public static class Cliques
         Transform menu = VFX.instance.upgradeMenu.transform;
         string upgrades = "";
         for (int i = 0; i < 5; i++)
-            if (menu.Find("Upgrades").GetChild(2).GetChild(i).gameObject.activeSelf)
-                upgrades += " " + menu.Find("Upgrades").GetChild(2).GetChild(i).GetComponent<UnityEngine.UI.Text>().text + " " + (menu.Find("Upgrades").GetChild(1).GetChild(i).gameObject.activeSelf ? menu.Find("Upgrades").GetChild(1).GetChild(i).Find("Text").GetComponent<UnityEngine.UI.Text>().text : "max") + ";";
+        {
+            Transform nivel = menu.Find("Upgrades").GetChild(2).GetChild(i), compra = menu.Find("Upgrades").GetChild(1).GetChild(i);
+            if (nivel.gameObject.activeSelf)
+                upgrades += " " + nivel.GetComponent<UnityEngine.UI.Text>().text + " " + (compra.gameObject.activeSelf ? compra.Find("Text").GetComponent<UnityEngine.UI.Text>().text : "max") + ";";
+        }
         string armas = "";
         foreach (int t in new int[] { 0, 1, 4 })
             if (GM.instance.Nave.ArmasEquipadas[t].transform.childCount > 0) armas += " " + GM.instance.Nave.ArmasEquipadas[t].transform.GetChild(0).name.Replace("(Clone)", "");
