@@ -176,6 +176,7 @@ public class BossViperJuggernaut : Boss
             // A very high resistencia and no contact damage while the intro plays. Both are
             // restored only after animSpawn finishes.
             resistencia = 9999;
+            float danoColisaoOriginal = danoColisao;
             danoColisao = 0;
 
             yield return animSpawn();
@@ -184,6 +185,7 @@ public class BossViperJuggernaut : Boss
             Destroy(VFXSpawn);
             Energia.instance.startBossLifeBar(this.gameObject);
             resistencia = 0;
+            danoColisao = danoColisaoOriginal;
 
             perambulando = true;
             StartCoroutine(perambular());

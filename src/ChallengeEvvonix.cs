@@ -62,12 +62,13 @@ public class ChallengeEvvonix : Challenge
         Inimigo inimigoTemp = instanciarInimigo(voidDragon, new Vector2(0, 34), true);
 
         R_contarTempo = contarTempo(inimigoTemp);
-        StartCoroutine(R_contarTempo);
+        if (!GM.instance.Nave.morto)
+            StartCoroutine(R_contarTempo);
 
         // 33.05 s in realtime keeps the second music part in step with the first.
         yield return new WaitForSecondsRealtime(33.05f);
 
-        Destroy(fireTemp); Destroy(fireTemp2);
+        Destroy(fireTemp.gameObject); Destroy(fireTemp2.gameObject);
 
         SFX.instance.tocarMusica(musicaPt2, 0.5f);
 
@@ -97,7 +98,9 @@ public class ChallengeEvvonix : Challenge
 
     public void naveMorrer()
     {
-        // R_contarTempo is null if the ship dies before the boss spawns.
-        StopCoroutine(R_contarTempo);
+        // R_contarTempo is null if the ship dies before the boss spawns; the timer then never
+        // starts.
+        if (R_contarTempo != null)
+            StopCoroutine(R_contarTempo);
     }
 }

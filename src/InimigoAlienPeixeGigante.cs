@@ -105,6 +105,7 @@ public class InimigoAlienPeixeGigante : Inimigo
 				// After 7.6 s of flight it turns kinematic and holds still for 1.5 s before the
 				// next leap.
 				GetComponent<Rigidbody2D>().isKinematic = true;
+				GetComponent<Rigidbody2D>().velocity = Vector2.zero;
 				yield return new WaitForSeconds(1.5f);
 			}
 		case 1:

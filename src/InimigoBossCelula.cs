@@ -375,7 +375,8 @@ public class InimigoBossCelula : Boss
             var ma = bolasBrilhantes[vlr].transform.Find("shockwave").GetComponent<ParticleSystem>().main;
             if (vlr > 0)
             {
-                ma.startSize = new ParticleSystem.MinMaxCurve(4);
+                var maAnterior = bolasBrilhantes[vlr - 1].transform.Find("shockwave").GetComponent<ParticleSystem>().main;
+                maAnterior.startSize = new ParticleSystem.MinMaxCurve(4);
             }
             ma.startSize = new ParticleSystem.MinMaxCurve(12);
             yield return new WaitForSeconds(2);

@@ -94,7 +94,7 @@ public class InimigoBossSerpente : Boss
             transform.DOLocalRotate (new Vector3 (0, 0, 720), 1, RotateMode.FastBeyond360);
             yield return new WaitForSeconds (1);
             // These segments are appended after the existing ones, so segment 0 of this loop
-            // chains to this boss, not to the tail.
+            // chains to this boss, not to the tail, and each later one to the one added before it.
             for (int i = 0; i < 100; i++) {
                 InimigoSerpente temp = Instantiate (troncoPrefab, new Vector2 (0, 20), Quaternion.identity);
                 partes.Add (temp);
@@ -102,7 +102,7 @@ public class InimigoBossSerpente : Boss
                     temp.pai = this;
                 }
                 else {
-                    temp.pai = partes[(i - 1)];
+                    temp.pai = partes[(partes.Count - 2)];
                 }
                 temp.paiBoss = this;
                 temp.sprite.color = new Color (1, 0.937f, 0.243f, 1);

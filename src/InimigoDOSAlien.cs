@@ -38,7 +38,7 @@ public class InimigoDOSAlien : Inimigo
         yield return new WaitForSeconds(3);
         GetComponent<Collider2D>().enabled = true;
         transform.DOScale(new Vector3(1.5f, 1.5f, 1.5f), 3);
-        transform.DORotate(new Vector3(0, 0, -1090), 4, RotateMode.Fast);
+        transform.DORotate(new Vector3(0, 0, -1090), 4, RotateMode.FastBeyond360);
         yield return new WaitForSeconds(4);
         rotacionar = true;
         dispararRaio();
@@ -50,7 +50,7 @@ public class InimigoDOSAlien : Inimigo
         raio.transform.parent = null;
         yield return new WaitForSeconds(2);
         transform.DOScale(new Vector3(0.01f, 0.01f, 0.01f), 3);
-        transform.DORotate(new Vector3(0, 0, 1090), 3, RotateMode.Fast);
+        transform.DORotate(new Vector3(0, 0, 1090), 3, RotateMode.FastBeyond360);
         yield return new WaitForSeconds(1);
         GetComponent<Collider2D>().enabled = false;
         transform.Find("Chama").GetComponent<ParticleSystem>().Stop();

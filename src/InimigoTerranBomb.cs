@@ -177,9 +177,7 @@ public class InimigoTerranBomb : Inimigo
                 Instantiate(impactWave, transform.position, Quaternion.identity);
                 Instantiate(missil, transform.position, Quaternion.Euler(0, 0, 90));
                 Instantiate(missil, transform.position, Quaternion.Euler(0, 0, 270));
-                // Unlike the other cases, this reads GM difficulty directly and ignores
-                // forcarDificuldade.
-                if (GM.instance.dificuldade == 2)
+                if (forcarDificuldade == 2)
                 {
                     Instantiate(missil, transform.position, Quaternion.Euler(0, 0, 0));
                     Instantiate(missil, transform.position, Quaternion.Euler(0, 0, 180));

@@ -82,7 +82,7 @@ public class InimigoTerranCannon : Inimigo
                         superEmitter.GetComponent<SuperEmitter>().dispararTiroInimigo(1, 225 + SpinnerCannon.transform.rotation.eulerAngles.z, 10, superEmitter.transform.position);
                         superEmitter.GetComponent<SuperEmitter>().dispararTiroInimigo(1, SpinnerCannon.transform.rotation.eulerAngles.z + 10, 10, superEmitter.transform.position);
                         superEmitter.GetComponent<SuperEmitter>().dispararTiroInimigo(1, 135 + SpinnerCannon.transform.rotation.eulerAngles.z, 10, superEmitter.transform.position);
-                        superEmitter.GetComponent<SuperEmitter>().dispararTiroInimigo(1, 255 + SpinnerCannon.transform.rotation.eulerAngles.z, 10, superEmitter.transform.position);
+                        superEmitter.GetComponent<SuperEmitter>().dispararTiroInimigo(1, 245 + SpinnerCannon.transform.rotation.eulerAngles.z, 10, superEmitter.transform.position);
                     }
                                        
                 }

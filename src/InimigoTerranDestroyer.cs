@@ -20,6 +20,7 @@ public class InimigoTerranDestroyer : Inimigo
     /// <summary>
     /// Stored so that triggerVidaAcabou can stop them.
     /// </summary>
+    IEnumerator R_movimentar;
     IEnumerator R_chargeAtaque;
     IEnumerator R_atacar;
 
@@ -29,7 +30,8 @@ public class InimigoTerranDestroyer : Inimigo
         // Starts at y = -21, below the screen; the warning mark is shown at -11.
         transform.position = new Vector2(transform.position.x, -21);
 
-        StartCoroutine(movimentar());
+        R_movimentar = movimentar();
+        StartCoroutine(R_movimentar);
     }
 
     IEnumerator movimentar()
@@ -147,8 +149,9 @@ public class InimigoTerranDestroyer : Inimigo
 
     public override void triggerVidaAcabou()
     {
-        // Both coroutines are stopped so that no attack keeps running while the death animation
-        // plays.
+        // The intro and both attack coroutines are stopped so that no satellite or attack comes
+        // while the death animation plays.
+        StopCoroutine(R_movimentar);
         if (R_atacar != null)
         {
             StopCoroutine(R_atacar);

@@ -16,7 +16,10 @@ public class InimigoTerranLaserWall2 : Inimigo
         {
             transform.DOMoveY(-12f, 10f).SetEase(Ease.Linear).OnComplete(() => {
                 transform.DORotate(new Vector3(0f, 0f, 720f), 0.5f);
-                transform.DOMove(new Vector2(20f, 25f), 4f);
+                transform.DOMove(new Vector2(20f, 25f), 4f).OnComplete(() => {
+                    removerDoHoldLevel(this);
+                    Destroy(this.gameObject);
+                });
             });
         });
 	}

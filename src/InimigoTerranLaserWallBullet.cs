@@ -14,6 +14,7 @@ public class InimigoTerranLaserWallBullet : TiroInimigo
     public GameObject particlesBurn;
 
     private bool naveDentroDoRaio;
+    IEnumerator R_dano;
 	// Use this for initialization
 	void Start () {
         initTiroInimigo();
@@ -39,7 +40,9 @@ public class InimigoTerranLaserWallBullet : TiroInimigo
         if (col.gameObject.layer == 12)
         {
             naveDentroDoRaio = true;
-            StartCoroutine(R_dmgOverTime());
+            if (R_dano != null) StopCoroutine(R_dano);
+            R_dano = R_dmgOverTime();
+            StartCoroutine(R_dano);
         }
     }
 

@@ -48,7 +48,7 @@ public class InimigoTerranSatelite : Inimigo
         if (indice == 2)
             vlr = 193;
 
-        if (indice == 2)
+        if (indice == 3)
             vlr = 57;
 
         abaL.GetComponent<_2dxFX_AL_ColorChange>()._HueShift = vlr;

@@ -108,7 +108,7 @@ public class InimigoViperFirefly : InimigoViper {
             transform.DOKill();
             // Spin and sideways drift take their sign from which wing is dead: right wing dead
             // means -100 degrees per second and leftward velocity.
-            transform.DORotate(new Vector3(0, 0, asaR.GetComponent<InimigoGenerico>().morto?-100:100), 1).SetLoops(-1, LoopType.Incremental).SetEase(Ease.Linear);
+            transform.DORotate(new Vector3(0, 0, transform.eulerAngles.z + (asaR.GetComponent<InimigoGenerico>().morto?-100:100)), 1, RotateMode.FastBeyond360).SetLoops(-1, LoopType.Incremental).SetEase(Ease.Linear);
             GetComponent<Rigidbody2D>().velocity = new Vector2(asaR.GetComponent<InimigoGenerico>().morto ? -1 : 1, 5);
             StartCoroutine(GetComponent<Rigidbody2D>().cair(-20, 6));
         }

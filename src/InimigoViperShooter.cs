@@ -281,8 +281,8 @@ public class InimigoViperShooter : InimigoViper
                if(bomba == null){
                 break;
             }
-            // Holds until the tested position is inside the ±23 by ±13 area.
-            yield return new WaitUntil(() => tiro.transform.position.x > -23 && tiro.transform.position.y > -13 && tiro.transform.position.x < 23 && tiro.transform.position.y < 13);
+            // Holds until the bomb is inside the ±23 by ±13 area, or gone.
+            yield return new WaitUntil(() => bomba == null || (bomba.transform.position.x > -23 && bomba.transform.position.y > -13 && bomba.transform.position.x < 23 && bomba.transform.position.y < 13));
                if(bomba == null){
                 break;
             }

@@ -535,7 +535,7 @@ public class Level3 : Level
 
         VFX.instance.CautionMark(new Vector2(0, -11), true); ;
         VFX.instance.CautionMark(new Vector2(18, -11), true);
-        VFX.instance.CautionMark(new Vector2(-18, 0), true);
+        VFX.instance.CautionMark(new Vector2(18, 0), true);
         yield return new WaitForSeconds(3f);
 
         // The handle is kept so the refill loop can be stopped before the final release; otherwise
@@ -882,7 +882,7 @@ public class Level3 : Level
     /// </summary>
     IEnumerator acidoAleatorio()
     {
-        Vector2[] pontos = new Vector2[] { new Vector2(0, 14), new Vector2(-24, 14), new Vector2(24, 14), new Vector2(-24, 0), new Vector2(24, 0), new Vector2(-24, -14), new Vector2(24, 14), new Vector2(0, -14) };
+        Vector2[] pontos = new Vector2[] { new Vector2(0, 14), new Vector2(-24, 14), new Vector2(24, 14), new Vector2(-24, 0), new Vector2(24, 0), new Vector2(-24, -14), new Vector2(24, -14), new Vector2(0, -14) };
 
         while (true)
         {

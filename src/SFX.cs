@@ -211,7 +211,7 @@ public class SFX : MonoBehaviour {
 		while (true) {
 			audioSourceMusica.time = loopTempoInicial;
 			audioSourceMusica.Play ();
-			yield return new WaitForSeconds (audioSourceMusica.clip.length - tempoInicial - loopTempoInicial);
+			yield return new WaitForSeconds (audioSourceMusica.clip.length - loopTempoInicial);
 		}
 	}
 }

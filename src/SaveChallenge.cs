@@ -42,7 +42,7 @@ public class SAVEChallenge
                 // A missing field in the JSON gives a null or short array here.
                 challengeDados.medalhasTipo = savePlayer.medalhasTipo;
             }
-            catch (FileNotFoundException e)
+            catch (System.Exception e)
             {
                 Debug.LogError(e);
                 return false;

@@ -53,6 +53,8 @@ public class UISelecionarNave : MonoBehaviour
     IEnumerator R2_carregarProximaNave;
     public void carregarProximaNave(int mudar)
     {
+    // Once a ship is confirmed, the choice is kept.
+    if(naveJaEscolhida) return;
     naveAtual+=mudar;
     // Wraps around both ends of the list; with 3 ships, index 2 plus 1 becomes 0 and index 0 minus
     // 1 becomes 2.

@@ -67,7 +67,7 @@ public class UIUpgradeMenu : UIMenu
 
     public int[] ultimaArmaSelecionada;
     public bool bloquearFecharAbrir;
-    int ultimaArmaInfoAdvSelecionada, ultimoTipoInfoAdvSelecionado;
+    int ultimaArmaInfoAdvSelecionada = -1, ultimoTipoInfoAdvSelecionado = -1;
 
     public GameObject mudarVisualNave, mudarVisualNaveBotaoEsquerda, mudarVisualNaveBotaoDireita, mudarVisualNaveSelecionada, mudarVisualNaveTroca;
 

@@ -225,7 +225,7 @@ public class linguaEN : LinguaEstrutura{
         titleScreenLingua.arcade = "ARCADE";
         titleScreenLingua.roguelike = "Roguelike";
         titleScreenLingua.challenge = "Challenges";
-        titleScreenLingua.sair = "Back";
+        titleScreenLingua.sair = "Exit";
 
         // The three difficulty labels are display names only. The matching *Info strings give the
         // plain easy, normal and hard meaning.
@@ -372,7 +372,7 @@ public class linguaEN : LinguaEstrutura{
         challengesLingua.medalha = "Medal";
         challengesLingua.imagem = "Image";
         challengesLingua.descricao = "Description";
-        challengesLingua.selecionarLevelUpTipo = "Selecione qual tipo de LevelUp você deseja";
+        challengesLingua.selecionarLevelUpTipo = "Select which type of LevelUp you want";
 
 
         // titulos, descricoes, objetivos and medalhasRequirimento are parallel. Each has six

@@ -49,6 +49,14 @@ public class DesafioMenuTestes
     }
 
     [Fact]
+    public void SaveCortadoAbreOMenuSemMedalhas()
+    {
+        ChallengeData dados = Menu("{\"medalhasTipo\":[0,");
+        Assert.Equal(new[] { -1, -1, -1, -1, -1, -1 }, dados.medalhasTipo);
+        Assert.True(dados.itens[3].bloqueado);
+    }
+
+    [Fact]
     public void PromptDoTipoDeLevelUpEscolheAvancadoClassicoOuCancela()
     {
         ChallengeData dados = Menu();

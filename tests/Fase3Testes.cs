@@ -97,6 +97,9 @@ public class Fase3Testes
         Cena.Rodar(1);
         serpente.receberDano(1000);
         Cena.Rodar(8);
+        // The hundred segments of phase 1 chain one after another behind the head.
+        Assert.Same(serpente, serpente.partes[200].pai);
+        Assert.Same(serpente.partes[200], serpente.partes[201].pai);
         serpente.receberDano(1000);
         Cena.Rodar(0.1f);
         var vivos = new HashSet<InimigoAlienPequeno>(Object.FindObjectsOfType<InimigoAlienPequeno>());

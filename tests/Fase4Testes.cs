@@ -13,6 +13,10 @@ public class Fase4Testes
         Assert.True(Cena.RodarAte(() => GM.instance.checkpointLoad == 2, 300));
         Assert.True(Cena.RodarAte(() => GM.instance.ListaInimigos.Any(i => i is BossViperSpawner), 60));
         Assert.True(Cena.RodarAte(() => GM.instance.ListaInimigos.Any(i => i is BossViperJuggernaut), 300));
+        // After its entrance the juggernaut hurts on contact again.
+        Inimigo juggernaut = GM.instance.ListaInimigos.First(i => i is BossViperJuggernaut);
+        Assert.True(Cena.RodarAte(() => juggernaut.resistencia == 0, 60));
+        Assert.Equal(((Level4)gm.level[3]).juggernaut.danoColisao, juggernaut.danoColisao);
         Assert.True(Cena.RodarAte(() => GM.instance != gm && GM.instance != null, 400));
 
         string save = File.ReadAllText(Path.Combine(Cena.Pasta, "save.json"));

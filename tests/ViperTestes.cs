@@ -85,6 +85,21 @@ public class ViperTestes
     }
 
     [Fact]
+    public void BombaDoShooterSoEstouraDentroDaArea()
+    {
+        InimigoViperShooter shooter = Novo(fase.viperShooter, new Vector2(0, 10));
+        shooter.comportamento = 2;
+        Assert.True(Cena.RodarAte(() => Object.FindObjectsOfType<TiroInimigoGenerico>().Any(t => t.comportamento == 0), 4));
+        foreach (TiroInimigoGenerico bomba in Object.FindObjectsOfType<TiroInimigoGenerico>().Where(t => t.comportamento == 0))
+        {
+            bomba.transform.position = new Vector3(30, 0, 0);
+            bomba.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+        }
+        Cena.Rodar(1);
+        Assert.DoesNotContain(Object.FindObjectsOfType<TiroInimigoGenerico>(), t => t.comportamento == 3);
+    }
+
+    [Fact]
     public void FireflyQuePerdeUmaAsaCaiParaOLadoDelaEMorre()
     {
         InimigoViperFirefly firefly = Novo(fase.viperFireFly, new Vector2(0, 5));
