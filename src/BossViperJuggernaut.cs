@@ -138,26 +138,26 @@ public class BossViperJuggernaut : Boss
             // transform.DOKill.
             yield return new WaitUntil(() => perambulando);
             float tempo = 6;
-            Vector2 direcao = new Vector2(transform.position.x + Random.Range(-8f, 8f), transform.position.y + Random.Range(-8f, 8f));
+            Vector2 destino = new Vector2(transform.position.x + Random.Range(-8f, 8f), transform.position.y + Random.Range(-8f, 8f));
             // Keeps the target inside x in [-21, 21] and y in [0, 11]. For example, from (18, 5) a
             // roll of (+6, -9) gives (24, -4), which is clamped to (21, 0).
-            if (direcao.x > 21)
+            if (destino.x > 21)
             {
-                direcao.x = 21;
+                destino.x = 21;
             }
-            if (direcao.x < -21)
+            if (destino.x < -21)
             {
-                direcao.x = -21;
+                destino.x = -21;
             }
-            if (direcao.y > 11)
+            if (destino.y > 11)
             {
-                direcao.y = 11;
+                destino.y = 11;
             }
-            if (direcao.y < 0)
+            if (destino.y < 0)
             {
-                direcao.y = 0;
+                destino.y = 0;
             }
-            transform.DOMove(direcao, tempo);
+            transform.DOMove(destino, tempo);
             yield return new WaitForSeconds(tempo);
         }
     }

@@ -354,17 +354,17 @@ public class BossVoidDragon : Boss
                 // All five rings leave at speed 15, but drag rises from 1.5 to 3.5 in steps of
                 // 0.5. The rings slow at different rates, so they settle into layers before
                 // delayAndShoot relaunches them.
-                for (int cjl = 0; cjl < 5; cjl++) {
+                for (int anel = 0; anel < 5; anel++) {
                     TiroInimigoGenerico[] tirosTemp = HyperEmitter.instance.dispararTiroInimigoEmCirculo (0, 0f, 15f, this.transform.position, 0.1f, (GM.instance.dificuldade == 2) ? 40 : 30, this.gameObject, false, false);
-                    for (int cjm = 0; cjm < tirosTemp.Length; cjm++) {
-                        tirosTemp [cjm].rb.bodyType = RigidbodyType2D.Dynamic;
-                        tirosTemp [cjm].rb.drag = 1.5f + cjl * 0.5f;
-                        StartCoroutine (delayAndShoot(tirosTemp [cjm]));
+                    for (int n = 0; n < tirosTemp.Length; n++) {
+                        tirosTemp [n].rb.bodyType = RigidbodyType2D.Dynamic;
+                        tirosTemp [n].rb.drag = 1.5f + anel * 0.5f;
+                        StartCoroutine (delayAndShoot(tirosTemp [n]));
                     }
                 }
                 yield return new WaitForSeconds (1.5f);
-                ParticleSystem temp = Instantiate (wave, transform.position, Quaternion.identity);
-                temp.transform.localScale = new Vector2 (2, 2);
+                ParticleSystem ondaTemp = Instantiate (wave, transform.position, Quaternion.identity);
+                ondaTemp.transform.localScale = new Vector2 (2, 2);
                 yield return new WaitForSeconds ((GM.instance.dificuldade == 2) ? 1 : 2);
             }
         }
@@ -381,8 +381,8 @@ public class BossVoidDragon : Boss
                 // On difficulty 2, every 10 volleys a yellow fan of 18 shots fires from -45° to
                 // 40° in steps of 5°.
                 if (GM.instance.dificuldade == 2 && vlr % 10 == 0) {
-                    for (int cjn = 0; cjn < 18; cjn++) {
-                        tiroTemp = HyperEmitter.instance.dispararTiroInimigo (3, -45 + cjn * 5, 12, transform.position);
+                    for (int n = 0; n < 18; n++) {
+                        tiroTemp = HyperEmitter.instance.dispararTiroInimigo (3, -45 + n * 5, 12, transform.position);
                         tiroTemp.executarComportamento (6, 0.5f, 0, 0f);
                         tiroTemp.GetComponent<SpriteRenderer> ().color = Color.yellow;
                         tiroTemp.extenderLimitesDeArena = true;
@@ -435,12 +435,12 @@ public class BossVoidDragon : Boss
                 // replaced. They alternate between the left edge facing right and the right edge
                 // facing left.
                 if (GM.instance.dificuldade == 2 && vlr3 % 40 == 0) {
-                    for (int cjo = 0; cjo < raios.Length; cjo++) {
-                        if (raios [cjo]) {
-                            raios [cjo].Morrer ();
+                    for (int n = 0; n < raios.Length; n++) {
+                        if (raios [n]) {
+                            raios [n].Morrer ();
                         }
-                        raios [cjo] = Instantiate (raio, (direcaoRaio)?new Vector2(-23,-13+cjo*2):new Vector2(23,13-cjo*2),Quaternion.Euler(0,0,(direcaoRaio)?0:180));
-                        raios [cjo].delay = 2;
+                        raios [n] = Instantiate (raio, (direcaoRaio)?new Vector2(-23,-13+n*2):new Vector2(23,13-n*2),Quaternion.Euler(0,0,(direcaoRaio)?0:180));
+                        raios [n].delay = 2;
                     }
                     direcaoRaio = !direcaoRaio;
                 }

@@ -40,10 +40,10 @@ public class InimigoAlienPeixe : Inimigo
 		// 3 does the same leap, then spins.
 		case 1:
 		{
-			GameObject gameObject = Object.Instantiate(nebulaSplash, base.transform.position, Quaternion.identity);
+			GameObject splash = Object.Instantiate(nebulaSplash, base.transform.position, Quaternion.identity);
 			// The splash and the leap both depend on the side of the screen: left of x 0 leaps
 			// rightwards, right of it leaps leftwards.
-			gameObject.transform.rotation = Quaternion.Euler(0f, 0f, (base.transform.position.x < 0f) ? (-25) : 140);
+			splash.transform.rotation = Quaternion.Euler(0f, 0f, (base.transform.position.x < 0f) ? (-25) : 140);
 			if (movimentando)
 			{
 				GetComponent<Rigidbody2D>().AddForce(new Vector2((base.transform.position.x < 0f) ? 15 : (-15), 5f), ForceMode2D.Impulse);
@@ -52,8 +52,8 @@ public class InimigoAlienPeixe : Inimigo
 		}
 		case 2:
 		{
-			GameObject gameObject = Object.Instantiate(nebulaSplash, base.transform.position, Quaternion.identity);
-			gameObject.transform.rotation = Quaternion.Euler(0f, 0f, (base.transform.position.x < 0f) ? (-25) : 140);
+			GameObject splash = Object.Instantiate(nebulaSplash, base.transform.position, Quaternion.identity);
+			splash.transform.rotation = Quaternion.Euler(0f, 0f, (base.transform.position.x < 0f) ? (-25) : 140);
 			if (movimentando)
 			{
 				GetComponent<Rigidbody2D>().AddForce(new Vector2((base.transform.position.x < 0f) ? Random.Range(2f, 10f) : Random.Range(-2f, -10f), 5f), ForceMode2D.Impulse);
@@ -62,8 +62,8 @@ public class InimigoAlienPeixe : Inimigo
 		}
 		case 3:
 		{
-			GameObject gameObject = Object.Instantiate(nebulaSplash, base.transform.position, Quaternion.identity);
-			gameObject.transform.rotation = Quaternion.Euler(0f, 0f, (base.transform.position.x < 0f) ? (-25) : 140);
+			GameObject splash = Object.Instantiate(nebulaSplash, base.transform.position, Quaternion.identity);
+			splash.transform.rotation = Quaternion.Euler(0f, 0f, (base.transform.position.x < 0f) ? (-25) : 140);
 			if (movimentando)
 			{
 				GetComponent<Rigidbody2D>().AddForce(new Vector2((base.transform.position.x < 0f) ? Random.Range(2f, 10f) : Random.Range(-2f, -10f), 5f), ForceMode2D.Impulse);

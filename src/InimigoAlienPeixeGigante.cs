@@ -65,10 +65,10 @@ public class InimigoAlienPeixeGigante : Inimigo
 			{
 				// Three acid shots at 20, 0 and -20 degrees every 1.5 s, made unguided and given
 				// light gravity so they arc down.
-				TiroInimigoMissilAcido component = HyperEmitter.instance.disparar(tiroAcido.gameObject, 20 + j * -20, 6f, base.transform.position).GetComponent<TiroInimigoMissilAcido>();
-				component.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
-				component.GetComponent<Rigidbody2D>().gravityScale = 0.25f;
-				component.guiado = false;
+				TiroInimigoMissilAcido tiro = HyperEmitter.instance.disparar(tiroAcido.gameObject, 20 + j * -20, 6f, base.transform.position).GetComponent<TiroInimigoMissilAcido>();
+				tiro.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
+				tiro.GetComponent<Rigidbody2D>().gravityScale = 0.25f;
+				tiro.guiado = false;
 			}
 		}
 	}
@@ -89,12 +89,12 @@ public class InimigoAlienPeixeGigante : Inimigo
 				// Each cycle flips the side: splashes appear 6 units away on the side it leaves,
 				// and it is thrown 7.5 sideways and 4 up toward the other.
 				direcao = !direcao;
-				GameObject gameObject = Object.Instantiate(nebulaSplash, base.transform.position - new Vector3((direcao ? 6 : (-6)), 0f, 0f), Quaternion.identity);
-				gameObject.transform.rotation = Quaternion.Euler(0f, 0f, (!direcao) ? (-25) : 140);
-				gameObject.transform.localScale = new Vector3(3f, 3f, 3f);
-				gameObject = Object.Instantiate(nebulaSplash, base.transform.position - new Vector3((direcao ? 6 : (-6)), -4f, 0f), Quaternion.identity);
-				gameObject.transform.rotation = Quaternion.Euler(0f, 0f, (!direcao) ? (-25) : 140);
-				gameObject.transform.localScale = new Vector3(3f, 3f, 3f);
+				GameObject splash = Object.Instantiate(nebulaSplash, base.transform.position - new Vector3((direcao ? 6 : (-6)), 0f, 0f), Quaternion.identity);
+				splash.transform.rotation = Quaternion.Euler(0f, 0f, (!direcao) ? (-25) : 140);
+				splash.transform.localScale = new Vector3(3f, 3f, 3f);
+				splash = Object.Instantiate(nebulaSplash, base.transform.position - new Vector3((direcao ? 6 : (-6)), -4f, 0f), Quaternion.identity);
+				splash.transform.rotation = Quaternion.Euler(0f, 0f, (!direcao) ? (-25) : 140);
+				splash.transform.localScale = new Vector3(3f, 3f, 3f);
 				base.transform.position = new Vector2(base.transform.position.x, alturaInicial);
 				GetComponent<Rigidbody2D>().isKinematic = false;
 				GetComponent<Rigidbody2D>().velocity = new Vector2((!direcao) ? 7.5f : (-7.5f), 4f);
@@ -120,9 +120,9 @@ public class InimigoAlienPeixeGigante : Inimigo
 		direcao = ((base.transform.position.x > 0f) ? (!direcao) : direcao);
 		StartCoroutine(dispararPeixes(12f));
 		SFX.instance.tocarSFXAltaPrioridade(somAparecer, Random.Range(0.7f, 1.3f), 2f);
-		GameObject gameObject2 = Object.Instantiate(nebulaSplash, base.transform.position - new Vector3(0f, -3f, 0f), Quaternion.identity);
-		gameObject2.transform.rotation = Quaternion.Euler(0f, 0f, (base.transform.position.y > 0f) ? (-120) : 59);
-		gameObject2.transform.localScale = new Vector3(3f, 3f, 3f);
+		GameObject splashVertical = Object.Instantiate(nebulaSplash, base.transform.position - new Vector3(0f, -3f, 0f), Quaternion.identity);
+		splashVertical.transform.rotation = Quaternion.Euler(0f, 0f, (base.transform.position.y > 0f) ? (-120) : 59);
+		splashVertical.transform.localScale = new Vector3(3f, 3f, 3f);
 		// Above y 0 it moves down at 6, below it up, with gravity off so the speed holds.
 		GetComponent<Rigidbody2D>().velocity = new Vector2(0f, 6 * ((base.transform.position.y > 0f) ? (-1) : 1));
 		GetComponent<Rigidbody2D>().gravityScale = 0f;
@@ -136,7 +136,7 @@ public class InimigoAlienPeixeGigante : Inimigo
 			Vector2 localSpawn = base.transform.position + base.transform.up * Random.Range(0f, 4f);
 			// Fish leave at 90 degrees to its facing, flipped 180 by direcao, from a random point
 			// up to 4 units along its up axis.
-			GameObject peixeInimigo = HyperEmitter.instance.disparar(peixe, 90f + base.transform.rotation.eulerAngles.z + (float)(direcao ? 0 : 180), forca, localSpawn);
+			GameObject peixeInimigo = HyperEmitter.instance.disparar(peixe, 90f + base.transform.rotation.eulerAngles.z + (direcao ? 0 : 180), forca, localSpawn);
 			peixeInimigo.GetComponent<InimigoAlienPeixe>().surgirScale(1f);
 			peixeInimigo.GetComponent<InimigoAlienPeixe>().dropDinheiroQtd = 0;
 			Object.Instantiate(bloodSpill, localSpawn, peixeInimigo.transform.rotation);

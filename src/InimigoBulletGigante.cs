@@ -21,13 +21,13 @@ public class InimigoBulletGigante : TiroInimigo
         if (explodirComDisparos)
         {
             // On death, bursts into a circle of enemy shots.
-            var temp = HyperEmitter.instance.dispararTiroInimigoEmCirculo(2, 0, 10, transform.position, 1, 14, gameObject: this.gameObject);
+            var tiros = HyperEmitter.instance.dispararTiroInimigoEmCirculo(2, 0, 10, transform.position, 1, 14, gameObject: this.gameObject);
             // Gravity-style behaviour on the burst shots is skipped on difficulty level 2.
             if (explodirComDisparosGravidade && GM.instance.dificuldade != 2)
             {
-                for (int i = 0; i < temp.Length; i++)
+                for (int i = 0; i < tiros.Length; i++)
                 {
-                    temp[i].executarComportamento(6, 0.7f);
+                    tiros[i].executarComportamento(6, 0.7f);
                 }
             }
             SFX.instance.tocarSFXAltaPrioridade(somImpacto, 3, 0.2f);

@@ -24,8 +24,8 @@ public class InimigoDOSAlien : Inimigo
             // Takes the ship's angle relative to the alien's up axis and turns 3% of it each
             // physics step, easing the beam toward the ship.
             Vector3 relativePoint = transform.InverseTransformPoint(GM.instance.Nave.transform.position);
-            float steer = Mathf.Atan2(relativePoint.x, relativePoint.y) * Mathf.Rad2Deg;
-            transform.Rotate(0, 0, -steer * 0.03f);
+            float angulo = Mathf.Atan2(relativePoint.x, relativePoint.y) * Mathf.Rad2Deg;
+            transform.Rotate(0, 0, -angulo * 0.03f);
         }
     }
 

@@ -42,7 +42,7 @@ public class InimigoTerranSpinner : Inimigo
 
     IEnumerator R_atirar()
     {
-        TiroInimigoGenerico gTemp;
+        TiroInimigoGenerico tiro;
         if (comportamento == 0)
         {
             // Torque is applied once; the spin that aims the markers comes from the Rigidbody2D,
@@ -65,7 +65,7 @@ public class InimigoTerranSpinner : Inimigo
                     yield return new WaitForFixedUpdate();
                     for (int i = 0; i < Marcadores.Length; i++)
                     {
-                        gTemp = superEmitter.GetComponent<SuperEmitter>().dispararTiroInimigo(1, Marcadores[i].transform.eulerAngles.z, 8, Marcadores[i].transform.position);
+                        tiro = superEmitter.GetComponent<SuperEmitter>().dispararTiroInimigo(1, Marcadores[i].transform.eulerAngles.z, 8, Marcadores[i].transform.position);
                     }
                     
                 }
@@ -99,10 +99,10 @@ public class InimigoTerranSpinner : Inimigo
                     }
                     for (int i = 0; i < Marcadores.Length; i++)
                     {
-                        gTemp = superEmitter.GetComponent<SuperEmitter>().dispararTiroInimigo(1, Marcadores[i].transform.eulerAngles.z - 10, velocidadeDisparo, Marcadores[i].transform.position);
-                        gTemp.executarComportamento(2);
-                        gTemp = superEmitter.GetComponent<SuperEmitter>().dispararTiroInimigo(1, Marcadores[i].transform.eulerAngles.z + 10, velocidadeDisparo, Marcadores[i].transform.position);
-                        gTemp.executarComportamento(2);
+                        tiro = superEmitter.GetComponent<SuperEmitter>().dispararTiroInimigo(1, Marcadores[i].transform.eulerAngles.z - 10, velocidadeDisparo, Marcadores[i].transform.position);
+                        tiro.executarComportamento(2);
+                        tiro = superEmitter.GetComponent<SuperEmitter>().dispararTiroInimigo(1, Marcadores[i].transform.eulerAngles.z + 10, velocidadeDisparo, Marcadores[i].transform.position);
+                        tiro.executarComportamento(2);
                     }
                 }
                 yield return new WaitForSeconds(1.5f);

@@ -76,33 +76,33 @@ public class InimigoViper : Inimigo
                 transform.DOScale(new Vector3(tamanho.x, tamanho.y, tamanho.z), 1).SetEase(Ease.OutBack);
                 break;
             case 1: //Shield
-                ObstaculoEnergyShieldInimigo gTemp = Instantiate(col.shield, transform.position, Quaternion.identity);
-                gTemp.criarVinculo(this, 1);
+                ObstaculoEnergyShieldInimigo escudo = Instantiate(col.shield, transform.position, Quaternion.identity);
+                escudo.criarVinculo(this, 1);
                 // Shield health is 100 on difficulty 2 and 50 otherwise, with current and maximum
                 // set alike.
-                gTemp.vidaMaxima = GM.instance.dificuldade == 2 ? 100 : 50;
-                gTemp.vida = GM.instance.dificuldade == 2 ? 100 : 50;
+                escudo.vidaMaxima = GM.instance.dificuldade == 2 ? 100 : 50;
+                escudo.vida = GM.instance.dificuldade == 2 ? 100 : 50;
                 break;
             case 2: //Drones
-                InimigoViperDrone gTemp2 = Instantiate(col.drone, transform.position, Quaternion.identity);
-                gTemp2.alvo = transform;
-                gTemp2.ajusteEspaco = new Vector2(5, 0);
+                InimigoViperDrone drone = Instantiate(col.drone, transform.position, Quaternion.identity);
+                drone.alvo = transform;
+                drone.ajusteEspaco = new Vector2(5, 0);
                 // Random.Range with ints excludes the upper bound, so comportamento is always 1.
-                gTemp2.comportamento = Random.Range(1, 2);
+                drone.comportamento = Random.Range(1, 2);
                 // Drones spawn on the Viper and move 5 units to each side while spinning two full
                 // turns in opposite directions.
-                gTemp2.transform.DOLocalMove((Vector3)((Vector2)gTemp2.transform.position + gTemp2.ajusteEspaco), 1);
-                gTemp2.transform.DOLocalRotate(new Vector3(0, 0, 720f), 1, RotateMode.FastBeyond360).SetEase(Ease.OutBack);
+                drone.transform.DOLocalMove((Vector2)drone.transform.position + drone.ajusteEspaco, 1);
+                drone.transform.DOLocalRotate(new Vector3(0, 0, 720f), 1, RotateMode.FastBeyond360).SetEase(Ease.OutBack);
                 // Drones are tracked so OnDestroyAdicional can kill those still alive.
-                drones.Add(gTemp2);
+                drones.Add(drone);
 
-                gTemp2 = Instantiate(col.drone, transform.position, Quaternion.identity);
-                gTemp2.alvo = transform;
-                gTemp2.ajusteEspaco = new Vector2(-5, 0);
-                gTemp2.comportamento = Random.Range(1, 2);
-                gTemp2.transform.DOLocalMove((Vector3)((Vector2)gTemp2.transform.position + gTemp2.ajusteEspaco), 1);
-                gTemp2.transform.DOLocalRotate(new Vector3(0, 0, -720f), 1, RotateMode.FastBeyond360).SetEase(Ease.OutBack);
-                drones.Add(gTemp2);
+                drone = Instantiate(col.drone, transform.position, Quaternion.identity);
+                drone.alvo = transform;
+                drone.ajusteEspaco = new Vector2(-5, 0);
+                drone.comportamento = Random.Range(1, 2);
+                drone.transform.DOLocalMove((Vector2)drone.transform.position + drone.ajusteEspaco, 1);
+                drone.transform.DOLocalRotate(new Vector3(0, 0, -720f), 1, RotateMode.FastBeyond360).SetEase(Ease.OutBack);
+                drones.Add(drone);
                 break;
             case 3: //Minions
                 int vlr = 0;
@@ -121,9 +121,9 @@ public class InimigoViper : Inimigo
     {
         if (soltarPowerUpAoMorrer)
         {
-            ViperPowerup gTemp = Instantiate(viperPowerup, transform.position, Quaternion.identity);
+            ViperPowerup powerup = Instantiate(viperPowerup, transform.position, Quaternion.identity);
             // Integer range 0 to 3 covers all four power-up types.
-            gTemp.comportamento = Random.Range(0, 4);
+            powerup.comportamento = Random.Range(0, 4);
         }
         preMorteAdicionalViper();
     }
