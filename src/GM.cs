@@ -414,7 +414,7 @@ public class GM : MonoBehaviour {
 
         //define o número de drones
         if (checkpointNum == 0) {
-			Energia.instance.drones = (int)(LevelUp.instance.upgradeVlrAtual(2,(int)4,0));
+			Energia.instance.drones = (int)(LevelUp.instance.upgradeVlrAtual(2,4,0));
 
 		}
 

@@ -64,17 +64,17 @@ public class Level : MonoBehaviour
     /// </summary>
     public Inimigo InstantiateRota(Inimigo tipoInimigo, int rota, float velocidade = 10, bool colocarEmHold = true)//instancia para seguir certas rotas setada no level
     {
-        var lixo = instanciarInimigo(tipoInimigo, GM.instance.rotas[rota].transform.GetChild(0).transform.position, colocarEmHold);
-        lixo.GetComponent<Rigidbody2D>().isKinematic = true;
-        lixo.gameObject.AddComponent<WaypointsMover>();
-        lixo.GetComponent<WaypointsMover>().Speed = velocidade;
-        lixo.GetComponent<WaypointsMover>().LoopType = LoopType.None;
-        lixo.GetComponent<WaypointsMover>().IsAlignToDirection = true;
-        lixo.GetComponent<WaypointsMover>().Go(GM.instance.rotas[rota]);
+        var novoInimigo = instanciarInimigo(tipoInimigo, GM.instance.rotas[rota].transform.GetChild(0).transform.position, colocarEmHold);
+        novoInimigo.GetComponent<Rigidbody2D>().isKinematic = true;
+        novoInimigo.gameObject.AddComponent<WaypointsMover>();
+        novoInimigo.GetComponent<WaypointsMover>().Speed = velocidade;
+        novoInimigo.GetComponent<WaypointsMover>().LoopType = LoopType.None;
+        novoInimigo.GetComponent<WaypointsMover>().IsAlignToDirection = true;
+        novoInimigo.GetComponent<WaypointsMover>().Go(GM.instance.rotas[rota]);
         // Rotates the aligned sprite by 270 degrees so its facing matches the direction of travel.
-        lixo.GetComponent<WaypointsMover>().RotationOffset = 270;
+        novoInimigo.GetComponent<WaypointsMover>().RotationOffset = 270;
 
-        return lixo;
+        return novoInimigo;
     }
 
     /// <summary>
@@ -119,10 +119,10 @@ public class Level : MonoBehaviour
 
     public Inimigo instanciarInimigo(Inimigo inimigo, Vector2 posicao, bool colocarEmHold = true)//adiciona na list de inimigos e gera um hold automatico
     {
-        var lixo = Instantiate(inimigo, posicao, Quaternion.identity);
+        var novoInimigo = Instantiate(inimigo, posicao, Quaternion.identity);
         if (colocarEmHold)
-            HoldInimigos(lixo, true);
-        return lixo;
+            HoldInimigos(novoInimigo, true);
+        return novoInimigo;
     }
 
     /// <summary>

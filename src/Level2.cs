@@ -35,7 +35,7 @@ public class Level2 : Level {
         if(checkpointNum <= 0) {
             yield return new WaitForSeconds(2);
             for(int vlr = 0 ; vlr < 50 ; vlr++){
-                inimigoTemp = Instantiate(asteroid,(Vector2)new Vector2(UnityEngine.Random.Range(-12f,12f),24),Quaternion.identity);
+                inimigoTemp = Instantiate(asteroid,new Vector2(UnityEngine.Random.Range(-12f,12f),24),Quaternion.identity);
                 inimigoTemp.GetComponent<Rigidbody2D>().velocity = new Vector2(UnityEngine.Random.Range(-2f,2f),UnityEngine.Random.Range(-2f,-4f));
 
                 float tamanhoRand = UnityEngine.Random.Range(3f,5f);
@@ -57,7 +57,7 @@ public class Level2 : Level {
 
             for(int vlr = 0 ; vlr < 15 ; vlr++){
                 yield return new WaitForSeconds(1.5f);
-                inimigoTemp = Instantiate(miniAsteroid,(Vector2)new Vector2(UnityEngine.Random.Range(-12f,12f),16),Quaternion.identity);
+                inimigoTemp = Instantiate(miniAsteroid,new Vector2(UnityEngine.Random.Range(-12f,12f),16),Quaternion.identity);
                 inimigoTemp.GetComponent<Rigidbody2D>().velocity = new Vector2(UnityEngine.Random.Range(-1f,1f),-4);
                 inimigoTemp.GetComponent<InimigoAsteroidFragmento>().forcarTipo = 3;
             }
@@ -102,14 +102,14 @@ public class Level2 : Level {
             yield return new WaitForSeconds(8);
             
             for(int vlr = 0 ; vlr < 60 ; vlr++){
-                inimigoTemp = Instantiate(miniAsteroid,(Vector2)new Vector2(UnityEngine.Random.Range(-22f,22f),16),Quaternion.identity);
+                inimigoTemp = Instantiate(miniAsteroid,new Vector2(UnityEngine.Random.Range(-22f,22f),16),Quaternion.identity);
                 // The vertical impulse falls between -4 and -3, so every fragment heads downward.
                 inimigoTemp.GetComponent<Rigidbody2D>().AddForce(new Vector2(UnityEngine.Random.Range(-1f,1f),UnityEngine.Random.Range(0f,-1f)-3),ForceMode2D.Impulse);
                 inimigoTemp.GetComponent<InimigoAsteroidFragmento>().forcarTipo = 3;
                 // Every tenth step adds a second fragment of type 2, so this loop spawns 66
                 // fragments in all.
                 if(vlr%10==0) {
-                    inimigoTemp = Instantiate(miniAsteroid,(Vector2)new Vector2(UnityEngine.Random.Range(-22f,22f),16),Quaternion.identity);
+                    inimigoTemp = Instantiate(miniAsteroid,new Vector2(UnityEngine.Random.Range(-22f,22f),16),Quaternion.identity);
                     inimigoTemp.GetComponent<Rigidbody2D>().AddForce(new Vector2(UnityEngine.Random.Range(-1f,1f),UnityEngine.Random.Range(0f,-1f)-3),ForceMode2D.Impulse);
                     inimigoTemp.GetComponent<InimigoAsteroidFragmento>().forcarTipo = 2;
                 }
@@ -165,37 +165,37 @@ public class Level2 : Level {
         VFX.instance.CautionMark(new Vector2(-22,posicaoY));
         VFX.instance.CautionMark(new Vector2(22,posicaoY),true);
         yield return new WaitForSeconds(2);
-        Inimigo inimigo = Instantiate(bigAsteroid,(Vector2)new Vector2(33,posicaoY),Quaternion.identity);
-        inimigo.GetComponent<Rigidbody2D>().velocity = new Vector2(-6,0);
-        Inimigo inimigo2 = Instantiate(bigAsteroid,(Vector2)new Vector2(-33,posicaoY),Quaternion.identity);
-        inimigo2.GetComponent<Rigidbody2D>().velocity = new Vector2(6,0);
+        Inimigo asteroideDireita = Instantiate(bigAsteroid,new Vector2(33,posicaoY),Quaternion.identity);
+        asteroideDireita.GetComponent<Rigidbody2D>().velocity = new Vector2(-6,0);
+        Inimigo asteroideEsquerda = Instantiate(bigAsteroid,new Vector2(-33,posicaoY),Quaternion.identity);
+        asteroideEsquerda.GetComponent<Rigidbody2D>().velocity = new Vector2(6,0);
         yield return new WaitForSeconds(4);
-        ExplosaoVFX ex = Instantiate(rockExplosion,(Vector2)new Vector2(0,posicaoY+2),Quaternion.identity);
+        ExplosaoVFX ex = Instantiate(rockExplosion,new Vector2(0,posicaoY+2),Quaternion.identity);
         ex.tocarNoStart = false;
-        ex = Instantiate(rockExplosion,(Vector2)new Vector2(0,posicaoY),Quaternion.identity);
+        ex = Instantiate(rockExplosion,new Vector2(0,posicaoY),Quaternion.identity);
         ex.tocarNoStart = false;
-        ex = Instantiate(rockExplosion,(Vector2)new Vector2(0,posicaoY-1),Quaternion.identity);
+        ex = Instantiate(rockExplosion,new Vector2(0,posicaoY-1),Quaternion.identity);
         ex.tocarNoStart = false;
         // The asteroid that came from the right now gets +x and the one from the left gets -x, so
         // each rebounds toward its own side.
-        inimigo.GetComponent<Rigidbody2D>().velocity = new Vector2(2,UnityEngine.Random.Range(-2f,2f));
-        inimigo.GetComponent<Rigidbody2D>().AddTorque(UnityEngine.Random.Range(-.5f,.5f),ForceMode2D.Impulse);
-        inimigo2.GetComponent<Rigidbody2D>().velocity = new Vector2(-2,UnityEngine.Random.Range(-2f,2f));
-        inimigo2.GetComponent<Rigidbody2D>().AddTorque(UnityEngine.Random.Range(-.5f,.5f),ForceMode2D.Impulse);
+        asteroideDireita.GetComponent<Rigidbody2D>().velocity = new Vector2(2,UnityEngine.Random.Range(-2f,2f));
+        asteroideDireita.GetComponent<Rigidbody2D>().AddTorque(UnityEngine.Random.Range(-.5f,.5f),ForceMode2D.Impulse);
+        asteroideEsquerda.GetComponent<Rigidbody2D>().velocity = new Vector2(-2,UnityEngine.Random.Range(-2f,2f));
+        asteroideEsquerda.GetComponent<Rigidbody2D>().AddTorque(UnityEngine.Random.Range(-.5f,.5f),ForceMode2D.Impulse);
         
 
         // The fragment count doubles from 4 to 8 when dificuldade is 2. The first two always get
         // forced types 2 and 1, the third gets type 3 only on dificuldade 2, and the rest get type
         // 0.
         for(int b = 0 ; b < (GM.instance.dificuldade == 2 ? 8 : 4) ; b++){
-            Inimigo inim = Instantiate(miniAsteroid,(Vector2)new Vector2(0,posicaoY+UnityEngine.Random.Range(-3f,3f)),Quaternion.identity);
-            inim.GetComponent<InimigoAsteroidFragmento>().colisaoComObstaculos = false;
-            inim.GetComponent<Rigidbody2D>().AddForce(new Vector2(UnityEngine.Random.Range(-1f,1f),UnityEngine.Random.Range(-3f,3f)),ForceMode2D.Impulse);
+            Inimigo fragmento = Instantiate(miniAsteroid,new Vector2(0,posicaoY+UnityEngine.Random.Range(-3f,3f)),Quaternion.identity);
+            fragmento.GetComponent<InimigoAsteroidFragmento>().colisaoComObstaculos = false;
+            fragmento.GetComponent<Rigidbody2D>().AddForce(new Vector2(UnityEngine.Random.Range(-1f,1f),UnityEngine.Random.Range(-3f,3f)),ForceMode2D.Impulse);
             
-            if(b == 0) inim.GetComponent<InimigoAsteroidFragmento>().forcarTipo = 2;
-            else if(b == 1) inim.GetComponent<InimigoAsteroidFragmento>().forcarTipo = 1;
-            else if(GM.instance.dificuldade == 2 && b == 2) inim.GetComponent<InimigoAsteroidFragmento>().forcarTipo = 3;
-            else inim.GetComponent<InimigoAsteroidFragmento>().forcarTipo = 0;
+            if(b == 0) fragmento.GetComponent<InimigoAsteroidFragmento>().forcarTipo = 2;
+            else if(b == 1) fragmento.GetComponent<InimigoAsteroidFragmento>().forcarTipo = 1;
+            else if(GM.instance.dificuldade == 2 && b == 2) fragmento.GetComponent<InimigoAsteroidFragmento>().forcarTipo = 3;
+            else fragmento.GetComponent<InimigoAsteroidFragmento>().forcarTipo = 0;
         }
 
         SFX.instance.tocarSFXAltaPrioridade(SFXBigsteroideColisao,.5f,2);
@@ -211,15 +211,15 @@ public class Level2 : Level {
         yield return new WaitForSeconds(3);
         for(int vlr = 0 ; vlr < qtd ; vlr++){
             yield return new WaitForSeconds(cadencia);
-            Inimigo inimigo = Instantiate(miniAsteroid,(Vector2)new Vector2(UnityEngine.Random.Range(-31f,31f),15),Quaternion.identity);
-            inimigo.GetComponent<InimigoAsteroidFragmento>().vida = .1f;
+            Inimigo fragmento = Instantiate(miniAsteroid,new Vector2(UnityEngine.Random.Range(-31f,31f),15),Quaternion.identity);
+            fragmento.GetComponent<InimigoAsteroidFragmento>().vida = .1f;
             // The modulo-30 test runs first, so counts 0, 150 and so on take type 1 or 2. Only
             // multiples of 50 that are not multiples of 30 reach type 3, such as 50, 100, 200 and
             // 250. The integer Range(1,3) returns 1 or 2, so each is equally likely.
-            if(vlr%30 == 0) inimigo.GetComponent<InimigoAsteroidFragmento>().forcarTipo = UnityEngine.Random.Range(1,3)==1?1:2;
-            else if(vlr%50 == 0 && GM.instance.dificuldade == 2) inimigo.GetComponent<InimigoAsteroidFragmento>().forcarTipo = 3;
-            else inimigo.GetComponent<InimigoAsteroidFragmento>().forcarTipo = 0;
-            inimigo.GetComponent<Rigidbody2D>().velocity = new Vector2(UnityEngine.Random.Range(-3f,3f),UnityEngine.Random.Range(-15f,-2f));
+            if(vlr%30 == 0) fragmento.GetComponent<InimigoAsteroidFragmento>().forcarTipo = UnityEngine.Random.Range(1,3)==1?1:2;
+            else if(vlr%50 == 0 && GM.instance.dificuldade == 2) fragmento.GetComponent<InimigoAsteroidFragmento>().forcarTipo = 3;
+            else fragmento.GetComponent<InimigoAsteroidFragmento>().forcarTipo = 0;
+            fragmento.GetComponent<Rigidbody2D>().velocity = new Vector2(UnityEngine.Random.Range(-3f,3f),UnityEngine.Random.Range(-15f,-2f));
         }
     }
 }

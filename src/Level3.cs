@@ -887,8 +887,8 @@ public class Level3 : Level
         while (true)
         {
             yield return new WaitForSeconds(4f);
-            var t = Instantiate(tiroAcido, pontos[Random.Range(0, pontos.Length)], Quaternion.identity);
-            t.steer = 0.02f;
+            var tiro = Instantiate(tiroAcido, pontos[Random.Range(0, pontos.Length)], Quaternion.identity);
+            tiro.steer = 0.02f;
         }
     }
 }
