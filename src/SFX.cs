@@ -112,14 +112,14 @@ public class SFX : MonoBehaviour {
 		}
 	}
 
-	IEnumerator R_tocarSFXLoop(AudioSource som, float loopTimeTotal = 0) {
-		som.Play ();
+	IEnumerator R_tocarSFXLoop(AudioSource canal, float loopTimeTotal = 0) {
+		canal.Play ();
 		// The last 0.5 s of loopTimeTotal is the fade-out, so a total of 3 s plays 2.5 s at full
 		// volume; totals under 0.5 s give a negative wait, which ends on the next frame.
 		yield return new WaitForSeconds (loopTimeTotal-0.5f);
-		som.DOFade (0, 0.5f).OnComplete(
+		canal.DOFade (0, 0.5f).OnComplete(
 			() => {
-				som.Stop ();
+				canal.Stop ();
 			}
 		);
 		yield return new WaitForSeconds (1);

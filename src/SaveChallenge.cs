@@ -15,10 +15,10 @@ public class SAVEChallenge
         // Write errors are only logged, so the medals stay in memory but are not on disk.
         try
         {
-            string savePlayerString = JsonUtility.ToJson(this);
-            StreamWriter savePlayer = File.CreateText(Application.persistentDataPath + "/saveChallenge.json");
-            savePlayer.WriteLine(savePlayerString);
-            savePlayer.Close();
+            string saveJson = JsonUtility.ToJson(this);
+            StreamWriter arquivo = File.CreateText(Application.persistentDataPath + "/saveChallenge.json");
+            arquivo.WriteLine(saveJson);
+            arquivo.Close();
         }
         catch (System.Exception e)
         {
@@ -34,13 +34,13 @@ public class SAVEChallenge
         {
             try
             {
-                string loadPlayerString = File.ReadAllText(Application.persistentDataPath + "/saveChallenge.json");
+                string saveJson = File.ReadAllText(Application.persistentDataPath + "/saveChallenge.json");
 
-                SAVEChallenge savePlayer = new SAVEChallenge();
-                savePlayer = JsonUtility.FromJson<SAVEChallenge>(loadPlayerString);
+                SAVEChallenge saveLido = new SAVEChallenge();
+                saveLido = JsonUtility.FromJson<SAVEChallenge>(saveJson);
 
                 // A missing field in the JSON gives a null or short array here.
-                challengeDados.medalhasTipo = savePlayer.medalhasTipo;
+                challengeDados.medalhasTipo = saveLido.medalhasTipo;
             }
             catch (System.Exception e)
             {

@@ -232,9 +232,9 @@ public class UIUpgradeMenu : UIMenu
     /// </summary>
     public void escolheuArma(BotaoIndex botao)
     {
-        int i = botao.armaTipo, j = botao.arma;
+        int tipoArma = botao.armaTipo, arma = botao.arma;
 
-        if (!LevelUp.instance.armasAtivas[i][j])
+        if (!LevelUp.instance.armasAtivas[tipoArma][arma])
         {
             SFX.instance.tocarSFX(erroSFX, 1f, 1f, 6);
             return;
@@ -242,14 +242,14 @@ public class UIUpgradeMenu : UIMenu
 
         // Records this weapon as equipped and as the target of upgrade purchases. This happens
         // before any visuals, so comprarArma buys for this weapon from now on.
-        validarEquipar(i, j);
+        validarEquipar(tipoArma, arma);
 
         GameObject quadro = Instantiate(quadroWave, botao.transform);
         quadro.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
         quadro.GetComponent<RectTransform>().anchoredPosition = new Vector3(0, 0, 0);
 
         Color quadroColor;
-        switch (i)
+        switch (tipoArma)
         {
             case 0: quadroColor = Color.blue; break;
             case 1: quadroColor = Color.red; break;
@@ -263,21 +263,21 @@ public class UIUpgradeMenu : UIMenu
 
         // Only one frame per category is colored. All siblings are reset first and then the chosen
         // one is tinted.
-        for (int w = 0; w < LevelUp.instance.armasAtivas[i].Length; w++)
-            transform.Find("Armas").GetChild(i).GetChild(w).GetChild(0).gameObject.GetComponent<Image>().color = corPadraoBordaBotao;
+        for (int w = 0; w < LevelUp.instance.armasAtivas[tipoArma].Length; w++)
+            transform.Find("Armas").GetChild(tipoArma).GetChild(w).GetChild(0).gameObject.GetComponent<Image>().color = corPadraoBordaBotao;
 
-        transform.Find("Armas").GetChild(i).GetChild(j).GetChild(0).gameObject.GetComponent<Image>().color = quadroColor;
+        transform.Find("Armas").GetChild(tipoArma).GetChild(arma).GetChild(0).gameObject.GetComponent<Image>().color = quadroColor;
 
         // Only the pending choice is stored here. equipar compares it with equipados and rebuilds
         // the ship weapon only when the two differ.
-        novoEquipados[i] = j;
+        novoEquipados[tipoArma] = arma;
 
         ParticleSystem.MainModule main = quadro.GetComponent<ParticleSystem>().main;
         main.startColor = quadroColor;
 
         // The auxiliary category tracks its pick separately in auxSelecionado. That value also
         // drives the life bar icon and the deploy button.
-        if (i == 2) { LevelUp.instance.auxSelecionado = j; colorirAux(j); }
+        if (tipoArma == 2) { LevelUp.instance.auxSelecionado = arma; colorirAux(arma); }
 
         equipar();
 
@@ -613,24 +613,24 @@ public class UIUpgradeMenu : UIMenu
 
         // Each upgrade description has the form "description|current value|per level". *vlr* and
         // *ativo* in the second and third parts are placeholders.
-        string[] aux = Lingua.instance.lingua.descricaoUpgrades[botao.armaTipo][botao.arma][botao.upgrade].Split('|');
+        string[] partes = Lingua.instance.lingua.descricaoUpgrades[botao.armaTipo][botao.arma][botao.upgrade].Split('|');
 
         transform.Find("infoAdv").Find("valorInicial").Find("text").GetComponent<Text>().color = new Color(0.55f, 0.62f, 1f);
         transform.Find("infoAdv").Find("bonusPorLevel").Find("text").GetComponent<Text>().color = new Color(0.15f, 1f, 0f);
 
         // An empty description is replaced by placeholders, so the three fields still get text.
-        if (aux[0] == string.Empty)
+        if (partes[0] == string.Empty)
         {
-            aux = new string[3];
-            aux[0] = "---";
-            aux[1] = "-";
-            aux[2] = "-";
+            partes = new string[3];
+            partes[0] = "---";
+            partes[1] = "-";
+            partes[2] = "-";
         }
 
 
-        transform.Find("infoAdv").Find("descricaoUpgrade").Find("text").GetComponent<Text>().DOText(aux[0], 1f).SetUpdate(true);
+        transform.Find("infoAdv").Find("descricaoUpgrade").Find("text").GetComponent<Text>().DOText(partes[0], 1f).SetUpdate(true);
 
-        string vlr = aux[1];
+        string vlr = partes[1];
         // *vlr* becomes the upgrade's current value. For example, "Damage *vlr*" with a value of
         // 12 shows "Damage 12".
         vlr = vlr.Replace("*vlr*", LevelUp.instance.upgradeVlrAtual(botao.armaTipo, botao.arma, botao.upgrade).ToString());
@@ -653,7 +653,7 @@ public class UIUpgradeMenu : UIMenu
 
         transform.Find("infoAdv").Find("valorInicial").Find("text").GetComponent<Text>().DOText(vlr, 1f).SetUpdate(true);
 
-        string valorPorLevel = aux[2];
+        string valorPorLevel = partes[2];
         // A plus sign is added only for values of 0 or more. Negative steps already carry their
         // own sign: 5 shows "+5" and -2 shows "-2".
         if (LevelUp.instance.upgradesValores[botao.armaTipo][botao.arma][botao.upgrade][1] >= 0)
